@@ -1,0 +1,12 @@
+namespace ElleTra
+{
+	/// <summary>
+	/// Choice between a dashed selection outline and the system selection style.
+	/// </summary>
+	public enum SelectionStyle
+	{
+		Dash,
+
+		System
+	}
+}

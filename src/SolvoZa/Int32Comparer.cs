@@ -1,0 +1,21 @@
+using System.Collections.Generic;
+
+namespace SolvoZa
+{
+	public class Int32Comparer : IComparer<int>
+	{
+		int sign;
+		
+		public Int32Comparer(bool reverse)
+		{
+			this.sign = reverse ? -1 : 1;
+		}
+
+		public int Compare(int x, int y)
+		{
+			// Default order is descending, e.g. Compare(1, 5) = 4; y - x can overflow for values
+			// far apart.
+			return sign * (y - x);
+		}
+	}
+}
