@@ -17,6 +17,7 @@ using System.Runtime.InteropServices;
 // для COM-компонентов.  Если требуется обратиться к типу в этой сборке через
 // COM, задайте атрибуту ComVisible значение TRUE для этого типа.
 [assembly: ComVisible(false)]
+[assembly: InternalsVisibleTo("ElleTra.Tests")]
 
 // Сведения о версии сборки состоят из следующих четырех значений:
 //

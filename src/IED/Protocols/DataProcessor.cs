@@ -4,25 +4,6 @@ using System.IO.Ports;
 namespace IED.Protocols
 {
     /// <summary>
-    /// Тип обработака данных, содержащихся в буфере.
-    /// </summary>
-    public enum DataProcessResult
-    {
-        /// <summary>
-        /// Пустой буфер. Данные не обрабатывались.
-        /// </summary>
-        None,
-        /// <summary>
-        /// Данные обработаны, но сообщения получены не все.
-        /// </summary>
-        Part,
-        /// <summary>
-        /// Данные обработаны полностью.
-        /// </summary>
-        Full
-    }
-
-    /// <summary>
     /// Класс, предоставляющий функциональность для обработки получаемых в буфере массивов байт.
     /// </summary>
     public abstract class DataProcessor

@@ -1,0 +1,25 @@
+using System.Drawing;
+using SolvoZa;
+using Xunit;
+
+namespace ElleTra.Tests
+{
+    public class BuildTests
+    {
+        [Fact]
+        public void ResourceBitmapLoadsThroughProperties()
+        {
+            Bitmap logo = ElleTra.Properties.Resources.Logo;
+
+            Assert.NotNull(logo);
+            Assert.True(logo.Width <= 255 && logo.Height <= 255);
+        }
+
+        [Fact]
+        public void VersionSplitsIntoPatternParts()
+        {
+            Assert.Equal("1.2.3", new CymeDor(10203, new[] { 100, 100, 100 }).ToString());
+            Assert.Equal("10203", new CymeDor(10203).ToString());
+        }
+    }
+}
