@@ -407,7 +407,7 @@ namespace ElleTra
                 var i = 0;
                 // The first entry whose address equals the configured one wins; with no match the
                 // quantity is treated as small.
-                for (i = 0; i < configuration.EnipDescriptions.Length; i++)
+                for (i = 0; i < configuration.EnipDescriptions.Count; i++)
                     if (configuration.EnipDescriptions[i].EnipAddress == configuration.Address)
                     {
                         largeVoltage = (configuration.EnipDescriptions[i].VoltageCoefficient >= 1000);
@@ -420,7 +420,7 @@ namespace ElleTra
                 }
                 var current = GetScale(cmbCurrentScale);
                 var largeCurrent = false;
-                for (i = 0; i < configuration.EnipDescriptions.Length; i++)
+                for (i = 0; i < configuration.EnipDescriptions.Count; i++)
                     if (configuration.EnipDescriptions[i].EnipAddress == configuration.Address)
                     {
                         largeCurrent = (configuration.EnipDescriptions[i].CurrentCoefficient >= 1000);

@@ -232,6 +232,23 @@ namespace IED
             return null;
         }
 
+        /// <summary>
+        /// Looks a device up by its id and the second number read from register 0x1404; returns a
+        /// copy, or null when no entry fits both.
+        /// </summary>
+        public static IndicatorVersion GetVersion(UInt32 id, Int32 version)
+        {
+            foreach (IndicatorVersion entry in Versions)
+            {
+                if (entry.Id == id && entry.FirmwareVersion != null && entry.FirmwareVersion.Value == version)
+                {
+                    return entry.Clone();
+                }
+            }
+
+            return null;
+        }
+
         public IndicatorVersion Clone()
         {
             // Chooses the constructor by whether the firmware was set, so versions without

@@ -21,7 +21,7 @@ namespace SolvoZa
 		/// Splits the value into mixed-radix digits, filled from the last part backwards. For
 		/// example, 10203 with pattern {100,100,100} gives parts 1, 2 and 3, printed as "1.2.3".
 		/// </summary>
-		public CymeDor(int value, int[] pattern)
+		public CymeDor(int value, params int[] pattern)
 		{
 			Value = value;
 			Parts = new int[pattern.Length];
