@@ -37,7 +37,7 @@ namespace ElleTra
             saveFileDialog.Filter = "Документ XML (*.xml)|*.xml";
             openFileDialog.Filter = saveFileDialog.Filter;
             saveFileDialog.DefaultExt = "xml";
-            openFileDialog.DefaultExt = openFileDialog.DefaultExt;
+            openFileDialog.DefaultExt = saveFileDialog.DefaultExt;
             // FileOk fires only after the user confirms a file name, so Cancel never reaches
             // OpenFile or SaveFile.
             openFileDialog.FileOk += (sender, e) => OpenFile(openFileDialog.FileName);
@@ -120,8 +120,8 @@ namespace ElleTra
         }
 
         /// <summary>
-        /// Yes resets every model's slot, No resets only the current model's slot and redraws it,
-        /// and Cancel leaves everything unchanged. Without the dialog the result stays Yes, so all
+        /// Yes resets every model's slot, No resets only the current model's slot; both redraw the
+        /// current slot, and Cancel leaves everything unchanged. Without the dialog the result stays Yes, so all
         /// slots are reset.
         /// </summary>
         private void RestoreDefaults(bool dialog)
@@ -136,6 +136,7 @@ namespace ElleTra
                 {
                     configurations[i] = IndicatorConfiguration.GetConfiguration(IndicatorVersion.Models[i]);
                 }
+                ChangeView(_version);
             }
             else if (result == DialogResult.No)
             {
