@@ -25,7 +25,7 @@ namespace ElleTra
         private System.Windows.Forms.Button btnRemoveDescriptions;
         private System.Windows.Forms.Button btnAddDescription;
         private System.Windows.Forms.Panel pPadding;
-        private SolvoZa.AlsaZa dgvDescriptions;
+        private SolvoZa.EsDataGridView dgvDescriptions;
         private System.Windows.Forms.ContextMenuStrip cmiDescriptions;
         private System.Windows.Forms.ToolStripMenuItem miAddDescription;
         private System.Windows.Forms.ToolStripMenuItem miRemoveDescriptions;
@@ -542,7 +542,7 @@ namespace ElleTra
             this.btnRemoveDescriptions = new System.Windows.Forms.Button();
             this.btnAddDescription = new System.Windows.Forms.Button();
             this.pPadding = new System.Windows.Forms.Panel();
-            this.dgvDescriptions = new SolvoZa.AlsaZa();
+            this.dgvDescriptions = new SolvoZa.EsDataGridView();
             this.cmiDescriptions = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.miAddDescription = new System.Windows.Forms.ToolStripMenuItem();
             this.miRemoveDescriptions = new System.Windows.Forms.ToolStripMenuItem();

@@ -1,0 +1,54 @@
+using System.Windows.Forms;
+using SolvoZa;
+using Xunit;
+
+namespace ElleTra.Tests
+{
+    public class ControlsTests
+    {
+        [Fact]
+        public void TrackBarTakesScaledValueThroughControlManager()
+        {
+            // As the Mimic panel: Maximum 20, Multiplier 5, brightness in device units.
+            CustomTrackBar trackBar = new CustomTrackBar { Maximum = 20, Multiplier = 5 };
+            int changes = 0;
+            trackBar.ValueChanged += (sender, e) => changes++;
+
+            ControlManager.SetValue(trackBar, 50, trackBar.Maximum);
+            Assert.Equal(10, trackBar.Value);
+            Assert.Equal(50, trackBar.ScaledValue);
+            Assert.Equal(1, changes);
+
+            // 150 / 5 = 30 is past Maximum, so the default 20 is taken.
+            ControlManager.SetValue(trackBar, 150, trackBar.Maximum);
+            Assert.Equal(20, trackBar.Value);
+            Assert.Equal(100, trackBar.ScaledValue);
+
+            // Without a Multiplier the value is taken as it is, as on the LED panel.
+            CustomTrackBar plain = new CustomTrackBar { Maximum = 15 };
+            ControlManager.SetValue(plain, 7);
+            Assert.Equal(7, plain.Value);
+            Assert.Equal(7, plain.ScaledValue);
+        }
+
+        [Fact]
+        public void RoundOffGoesToNearestMultiple()
+        {
+            Assert.Equal(20, ObdeVel.RoundOff(24, 10));
+            Assert.Equal(30, ObdeVel.RoundOff(26, 10));
+            Assert.Equal(30, ObdeVel.RoundOff(25, 10));
+            Assert.Equal(-30, ObdeVel.RoundOff(-26, 10));
+        }
+
+        [Fact]
+        public void GridRowsAreOnlyTheItemsAdded()
+        {
+            EsDataGridView grid = new EsDataGridView();
+            grid.Columns.Add("Name", "Name");
+            grid.Rows.Add("A");
+            grid.Rows.Add("B");
+
+            Assert.Equal(2, grid.RowCount);
+        }
+    }
+}
