@@ -163,6 +163,9 @@ namespace ElleTra
             // The indicator and the panels share one configuration object, so edits in a panel
             // change what gets written to the device.
             indicator.Configuration = configurations[GetConfigurationIndex(version)];
+            // A new slot carries the model's latest version; it takes the one shown, e.g. the one
+            // detected on connect, so the device is read and written with that version's layout.
+            indicator.Configuration.SetVersion(version);
             pConnection.Configuration = indicator.Configuration;
             pView.View = version.Model;
 
