@@ -420,8 +420,7 @@ namespace ElleTra
                     OnCoefficientsChanged(address, desc);
                     break;
                 case 4: // Номер ячейки/Описание
-                    // For LED models the bay number in this column is not written back to the
-                    // description here.
+                    // Mimic and Touch keep the text in this column, LED models the bay number.
                     if (model == IED.IndicatorModel.Mimic)
                     {
                         (desc as IED.MimicEnipDecription).Text = (String)v;
@@ -429,6 +428,10 @@ namespace ElleTra
                     else if (model == IED.IndicatorModel.Touch)
                     {
                         (desc as IED.TouchEnipDecription).Text = (string)v;
+                    }
+                    else
+                    {
+                        (desc as IED.LedEnipDecription).BayNumber = (UInt16)v;
                     }
                     break;
             }

@@ -97,9 +97,9 @@ namespace ElleTra
 			nudMaximumVoltage.ValueChanged += UpdateConfiguration;
 			nudMaximumLineVoltage.ValueChanged += UpdateConfiguration;
 			nudMaximumCurrent.ValueChanged += UpdateConfiguration;
-			// The power limits only refresh their negative-minimum labels here. The three power
-			// values reach the configuration on the next UpdateConfiguration call from any other
-			// control.
+			nudMaximumActivePower.ValueChanged += UpdateConfiguration;
+			nudMaximumReactivePower.ValueChanged += UpdateConfiguration;
+			nudMaximumTotalPower.ValueChanged += UpdateConfiguration;
 			nudMaximumActivePower.ValueChanged += (sender, e) => { UpdateLabelMinimum((ushort)nudMaximumActivePower.Value, lMinimum4, lMinimumActivePower); };
 			nudMaximumReactivePower.ValueChanged += (sender, e) => { UpdateLabelMinimum((ushort)nudMaximumReactivePower.Value, lMinimum5, lMinimumReactivePower); };
 			nudMaximumTotalPower.ValueChanged += (sender, e) => { UpdateLabelMinimum((ushort)nudMaximumTotalPower.Value, lMinimum6, lMinimumTotalPower); };

@@ -540,14 +540,17 @@ namespace ElleTra
                 if (labels.Length > 0 && textBox == tbName1)
                 {
                     labels[0].Text = tbName1.Text;
+                    pDraw.SelectedItems[0].MimicObject.Labels[0] = tbName1.Text;
                 }
                 else if (labels.Length > 1 && textBox == tbName2)
                 {
                     labels[1].Text = tbName2.Text;
+                    pDraw.SelectedItems[0].MimicObject.Labels[1] = tbName2.Text;
                 }
                 else if (labels.Length > 2 && textBox == tbName3)
                 {
                     labels[2].Text = tbName3.Text;
+                    pDraw.SelectedItems[0].MimicObject.Labels[2] = tbName3.Text;
                 }
             }
         }
