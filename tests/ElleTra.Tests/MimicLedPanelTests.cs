@@ -1,0 +1,113 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IED;
+using Xunit;
+
+namespace ElleTra.Tests
+{
+    public class MimicLedPanelTests
+    {
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>
+        /// The Mimic panel as MainForm binds it to a new configuration.
+        /// </summary>
+        private static MimicConfigurationPanel CreateMimicPanel(MimicConfiguration configuration)
+        {
+            MimicConfigurationPanel panel = new MimicConfigurationPanel();
+            panel.Configuration = configuration;
+            panel.IndicatorVersionNumber = IndicatorVersion.GetLatestVersion(IndicatorModel.Mimic).Number;
+            return panel;
+        }
+
+        [Fact]
+        public void DisplayModeDialogChoiceReachesDisplayItems()
+        {
+            MimicConfiguration configuration = (MimicConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Mimic);
+            MimicConfigurationPanel panel = CreateMimicPanel(configuration);
+            LinkLabel lEditDisplayMode = Find<LinkLabel>(panel, "lEditDisplayMode");
+
+            // The dialog is modal, so a timer inside its message loop picks the readings and
+            // presses OK, as the user would. The fourth slot keeps the reading it was opened with.
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (sender, e) =>
+            {
+                DisplayModeEditorDialog dialog = Application.OpenForms.OfType<DisplayModeEditorDialog>().FirstOrDefault();
+                if (dialog == null)
+                    return;
+
+                timer.Stop();
+                ComboBox[] combos = dialog.Controls.OfType<ComboBox>().ToArray();
+                if (combos.Length == 4)
+                {
+                    combos[0].SelectedItem = IndicatorDisplayItem.Frequency;
+                    combos[1].SelectedItem = IndicatorDisplayItem.PowerFactor;
+                    combos[2].SelectedItem = IndicatorDisplayItem.Empty;
+                }
+                dialog.AcceptButton.PerformClick();
+            };
+            timer.Start();
+
+            MethodInfo onLinkClicked = typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic);
+            onLinkClicked.Invoke(lEditDisplayMode, new object[] { new LinkLabelLinkClickedEventArgs(lEditDisplayMode.Links[0]) });
+            timer.Dispose();
+
+            Assert.Equal(new[] { IndicatorDisplayItem.Frequency, IndicatorDisplayItem.PowerFactor, IndicatorDisplayItem.AverageLineVoltage },
+                configuration.DisplayItems.ToArray());
+        }
+
+        [Fact]
+        public void PowerMaximaReachConfiguration()
+        {
+            MimicConfiguration configuration = (MimicConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Mimic);
+            MimicConfigurationPanel panel = CreateMimicPanel(configuration);
+
+            Find<NumericUpDown>(panel, "nudMaximumActivePower").Value = 250;
+            Find<NumericUpDown>(panel, "nudMaximumReactivePower").Value = 260;
+            Find<NumericUpDown>(panel, "nudMaximumTotalPower").Value = 270;
+
+            Assert.Equal(250, configuration.MaximumActivePower);
+            Assert.Equal(260, configuration.MaximumReactivePower);
+            Assert.Equal(270, configuration.MaximumTotalPower);
+        }
+
+        [Fact]
+        public void CaptionReachesMimicObjectLabels()
+        {
+            MimicConfigurationPanel panel = CreateMimicPanel((MimicConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Mimic));
+            MimicObject element = MimicObject.Create(MimicObject.Objects.First(o => o.LabelCount > 1).Id);
+            panel.SetMimicObjects(new[] { element });
+
+            MovablePictureBoxContainer pDraw = Find<MovablePictureBoxContainer>(panel, "pDraw");
+            ((MovablePictureBox)pDraw.Controls[0]).IsSelected = true;
+            Find<TextBox>(panel, "tbName2").Text = "Ввод 2";
+
+            MimicObject saved = panel.GetMimicObjects().Single(o => o.Id == element.Id);
+            Assert.Equal("Ввод 2", saved.Labels[1]);
+        }
+
+        [Fact]
+        public void LedBayNumberReachesDescription()
+        {
+            IndicatorVersion version = IndicatorVersion.GetLatestVersion(IndicatorModel.Full2);
+            LedConfiguration configuration = (LedConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Full2);
+            LedConfigurationPanel panel = new LedConfigurationPanel();
+            panel.SetVersion(version);
+            panel.Configuration = configuration;
+
+            // The typed value is put in the cell and then validated, in the order Windows Forms
+            // on .NET raises it (Mono raises CellValidated before it stores the value).
+            DataGridView grid = Find<DataGridView>(panel, "dgvDescriptions");
+            grid[4, 0].Value = (ushort)7;
+            typeof(DataGridView).GetMethod("OnCellValidated", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(4, 0) });
+
+            Assert.Equal(7, ((LedEnipDecription)configuration.EnipDescriptions[0]).BayNumber);
+        }
+    }
+}
