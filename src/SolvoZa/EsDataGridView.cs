@@ -21,6 +21,31 @@ namespace SolvoZa
 			AllowUserToAddRows = false;
 		}
 
+		private DataGridViewCellEventArgs validatedInEdit;
+
+		/// <summary>
+		/// Mono raises CellValidated before it stores the edited value; while the cell is still in
+		/// edit mode the event waits for CellEndEdit, so its handlers read the new value.
+		/// </summary>
+		protected override void OnCellValidated(DataGridViewCellEventArgs e)
+		{
+			if (IsCurrentCellInEditMode)
+				validatedInEdit = e;
+			else
+				base.OnCellValidated(e);
+		}
+
+		protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+		{
+			if (validatedInEdit != null)
+			{
+				DataGridViewCellEventArgs validated = validatedInEdit;
+				validatedInEdit = null;
+				base.OnCellValidated(validated);
+			}
+			base.OnCellEndEdit(e);
+		}
+
 		protected override void OnCellFormatting(DataGridViewCellFormattingEventArgs e)
 		{
 			if (InactiveCellStyle != null && e.RowIndex >= 0 && e.ColumnIndex >= 0 && this[e.ColumnIndex, e.RowIndex].ReadOnly)

@@ -99,12 +99,18 @@ namespace ElleTra.Tests
             panel.SetVersion(version);
             panel.Configuration = configuration;
 
-            // The typed value is put in the cell and then validated, in the order Windows Forms
-            // on .NET raises it (Mono raises CellValidated before it stores the value).
+            // The bay number is typed into its cell, and the user moves on to the next column.
             DataGridView grid = Find<DataGridView>(panel, "dgvDescriptions");
-            grid[4, 0].Value = (ushort)7;
-            typeof(DataGridView).GetMethod("OnCellValidated", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(grid, new object[] { new DataGridViewCellEventArgs(4, 0) });
+            using (Form form = new Form())
+            {
+                panel.Dock = DockStyle.Fill;
+                form.Controls.Add(panel);
+                form.Show();
+                grid.CurrentCell = grid[4, 0];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "7";
+                grid.CurrentCell = grid[3, 0];
+            }
 
             Assert.Equal(7, ((LedEnipDecription)configuration.EnipDescriptions[0]).BayNumber);
         }
