@@ -39,9 +39,9 @@ namespace ElleTra
         /// </summary>
         public ColorRgb565f Rgb565f
         {
-            // The color is rebuilt from its ColorRgb565 form into a new object, so callers do not
-            // hold the editor's working instance.
-            get { return new ColorRgb565f((ColorRgb565)rgb565f); }
+            // A new object with the value and the Flashing flag, so callers do not hold the
+            // editor's working instance.
+            get { return new ColorRgb565f(rgb565f.Value) { Flashing = rgb565f.Flashing }; }
         }
 
         /// <summary>
