@@ -280,17 +280,18 @@ namespace IED
                 for (int j = 0; j < Settings[i].Count; j++)
                 {
                     // Thresholds are stored as scaled integers in two registers, low word first.
-                    // Example: 230.5 with a Scale of 10 is stored as 2305. A negative product cast
-                    // to UInt32 becomes its two's-complement bit pattern, which FromBinaryData
+                    // Example: 230.5 with a Scale of 10 is stored as 2305. The product goes through
+                    // Int64, so a negative one keeps its two's-complement bit pattern (a negative
+                    // double cast straight to UInt32 gives 0 on Mono), which FromBinaryData
                     // reads back through ToInt32 when the range minimum is negative.
-                    UInt32 v = (UInt32)Math.Round((double)(Settings[i][j].Value * Settings[i].Scale));
+                    UInt32 v = (UInt32)(Int64)Math.Round((double)(Settings[i][j].Value * Settings[i].Scale));
                     ModbusBitConverter.GetBytes(v, WordOrder.LowFirst).CopyTo(result, shift);
                     shift += 4;
                     // Hysteresis is present only for version numbers above 2. Each setting then
                     // takes 12 bytes instead of 8, and Version.ByteLength must match that.
                     if (Version.Number > 2) 
                     {
-                        UInt32 w = (UInt32)Math.Round((double)(Settings[i][j].Hysteresis * Settings[i].Scale));
+                        UInt32 w = (UInt32)(Int64)Math.Round((double)(Settings[i][j].Hysteresis * Settings[i].Scale));
                         ModbusBitConverter.GetBytes(w, WordOrder.LowFirst).CopyTo(result, shift);
                         shift += 4;
                     }
