@@ -132,7 +132,8 @@ namespace ElleTra
             // The first description's replacement characters serve the whole grid; with an empty
             // collection null is passed.
             dgvDescriptions.CellParsing += (sender, e) => SolvoZa.Parser.Parse(sender as DataGridView, e, maxLength, descriptions.Count > 0 ? descriptions[0].ReplacedCharacters : null);
-            dgvDescriptions.CellValidated += dgvDescriptions_CellValidated;
+            // Taken on the value's change: Mono raises CellValidated before it commits the edit.
+            dgvDescriptions.CellValueChanged += dgvDescriptions_CellValidated;
             // Swallowing the grid's DataError stops the default error dialog when a value of the
             // wrong type lands in the new row.
             dgvDescriptions.DataError += (sender, e) => { }; // если пришло значение, не удовлетворяющее типу, было указано в ячейке NewRow

@@ -78,13 +78,9 @@ namespace SolvoZa
         /// <param name="isLastVisibleRow">Значение true, если строка является нижней видимой строкой; в противно случае — значение false.</param>
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle rowBounds, int rowIndex, DataGridViewElementStates rowState, bool isFirstDisplayedRow, bool isLastVisibleRow)
         {
-            // Drawing through a buffer for the row bounds only avoids flicker when the background
-            // is filled and then the text drawn.
-            using (BufferedGraphics bg = BufferedGraphicsManager.Current.Allocate(graphics, rowBounds))
-            {
-                Draw(bg.Graphics, rowBounds);
-                bg.Render(graphics);
-            }
+            // Drawn straight on the grid's graphics: Mono's BufferedGraphics doesn't offset its
+            // buffer to rowBounds, so a buffered row came out blank there.
+            Draw(graphics, rowBounds);
         }
 
         private void Draw(Graphics graphics, Rectangle rowBounds)

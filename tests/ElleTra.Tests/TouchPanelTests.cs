@@ -82,6 +82,28 @@ namespace ElleTra.Tests
             }
         }
 
+        [Fact]
+        public void EnipAddressGivenTwiceIsRefused()
+        {
+            using (Form form = Show(out TouchConfiguration configuration))
+            {
+                EsDataGridView descriptions = Find<EsDataGridView>(form).Single(g => !(g is GroupingDataGridView));
+                SelectPage(descriptions);
+                // The new row opens its address for editing; the user types and clicks away.
+                Find<Button>(form).Single(b => b.Text == "Добавить").PerformClick();
+                descriptions.EditingControl.Text = "1";
+                descriptions.CurrentCell = descriptions[4, 1];
+                Assert.Equal(0, configuration.EnipDescriptions[1].EnipAddress);
+                Assert.Equal((byte)0, descriptions[1, 1].Value);
+
+                descriptions.CurrentCell = descriptions[1, 1];
+                descriptions.BeginEdit(true);
+                descriptions.EditingControl.Text = "5";
+                descriptions.CurrentCell = descriptions[4, 1];
+                Assert.Equal(5, configuration.EnipDescriptions[1].EnipAddress);
+            }
+        }
+
         private static TouchConfiguration NewConfiguration()
         {
             return (TouchConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Touch);
@@ -118,9 +140,16 @@ namespace ElleTra.Tests
         private static GroupingDataGridView Grid(Form form, int columnCount)
         {
             GroupingDataGridView grid = Find<GroupingDataGridView>(form).Single(g => g.ColumnCount == columnCount);
-            PageControl pages = ((Page)grid.Parent).PageControl;
-            pages.SelectedPage = (Page)grid.Parent;
+            SelectPage(grid);
             return grid;
+        }
+
+        private static void SelectPage(Control control)
+        {
+            Control page = control;
+            while (!(page is Page))
+                page = page.Parent;
+            ((Page)page).PageControl.SelectedPage = (Page)page;
         }
 
         /// <summary>
