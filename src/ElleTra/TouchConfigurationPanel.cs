@@ -92,10 +92,10 @@ namespace ElleTra
 			pGeneralSettings.ValuesChanged += UpdateConfiguration;
 			// ValuesChanged is raised first, so configuration.Address is already the new one.
 			pGeneralSettings.AddressChanged += (sender, e) => { if (!updating) pEnipDescriptions.Address = configuration.Address; };
-			foreach (Control control in new Control[] { nudRequestInterval, nudSleepModeDelay, nudAnalogVoltageMinimum, nudAnalogVoltageMaximum,
+			foreach (NumericUpDown upDown in new NumericUpDown[] { nudRequestInterval, nudSleepModeDelay, nudAnalogVoltageMinimum, nudAnalogVoltageMaximum,
 				nudAnalogCurrentMinimum, nudAnalogCurrentMaximum, nudAnalogPowerMinimum, nudAnalogPowerMaximum,
 				nudDiscreteInput1Duration, nudDiscreteInput2Duration, nudDiscreteInput4Duration, nudDiscreteInput5Duration })
-				((NumericUpDown)control).ValueChanged += UpdateConfiguration;
+				upDown.ValueChanged += UpdateConfiguration;
 			trbBrightness.ValueChanged += UpdateConfiguration;
 			trbContrast.ValueChanged += UpdateConfiguration;
 			cmbDisplayedVoltage.SelectedIndexChanged += UpdateConfiguration;
