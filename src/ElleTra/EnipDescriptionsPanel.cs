@@ -242,7 +242,10 @@ namespace ElleTra
                 object val = IsLed(model) ? (object)0 : null;
                 // The first cell holds the 1-based row number, which matches the new count because
                 // the row is appended last.
+                // Mono raises CellValueChanged for the added cells; the flag keeps them from the handler.
+                updating = true;
                 int rowIndex = dgvDescriptions.Rows.Add(new object[] { descriptions.Count, description.EnipAddress, description.CurrentCoefficient, description.VoltageCoefficient, val });
+                updating = false;
                 // Editing starts in the address column, index 1, since the number column is
                 // read-only.
                 dgvDescriptions.CurrentCell = dgvDescriptions[1, rowIndex];
