@@ -132,8 +132,7 @@ namespace ElleTra
             // The first description's replacement characters serve the whole grid; with an empty
             // collection null is passed.
             dgvDescriptions.CellParsing += (sender, e) => SolvoZa.Parser.Parse(sender as DataGridView, e, maxLength, descriptions.Count > 0 ? descriptions[0].ReplacedCharacters : null);
-            // Taken on the value's change: Mono raises CellValidated before it commits the edit.
-            dgvDescriptions.CellValueChanged += dgvDescriptions_CellValidated;
+            dgvDescriptions.CellValidated += dgvDescriptions_CellValidated;
             // Swallowing the grid's DataError stops the default error dialog when a value of the
             // wrong type lands in the new row.
             dgvDescriptions.DataError += (sender, e) => { }; // если пришло значение, не удовлетворяющее типу, было указано в ячейке NewRow
@@ -242,10 +241,7 @@ namespace ElleTra
                 object val = IsLed(model) ? (object)0 : null;
                 // The first cell holds the 1-based row number, which matches the new count because
                 // the row is appended last.
-                // Mono raises CellValueChanged for the added cells; the flag keeps them from the handler.
-                updating = true;
                 int rowIndex = dgvDescriptions.Rows.Add(new object[] { descriptions.Count, description.EnipAddress, description.CurrentCoefficient, description.VoltageCoefficient, val });
-                updating = false;
                 // Editing starts in the address column, index 1, since the number column is
                 // read-only.
                 dgvDescriptions.CurrentCell = dgvDescriptions[1, rowIndex];

@@ -338,7 +338,7 @@ namespace ElleTra
 			this.cmbDisplayedVoltage = new System.Windows.Forms.ComboBox();
 			this.dgvColors = CreateGrid();
 			this.colColorName = new System.Windows.Forms.DataGridViewTextBoxColumn();
-			this.colColor = new System.Windows.Forms.DataGridViewColumn(new DataGridViewRgb565Cell());
+			this.colColor = new System.Windows.Forms.DataGridViewColumn(new DataGridViewColorCell());
 			this.btnRestoreDefaultColors = new System.Windows.Forms.Button();
 			this.dgvSettings = CreateGrid();
 			this.colSetting = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -528,47 +528,6 @@ namespace ElleTra
 			grid.Dock = System.Windows.Forms.DockStyle.Fill;
 			grid.RowHeadersVisible = false;
 			return grid;
-		}
-
-		/// <summary>
-		/// Cell of a screen colour: a ColorRgb565 edited in a ColorBox. Unlike a threshold's
-		/// colour it has no flashing, as its register holds the 565 value alone.
-		/// </summary>
-		private class DataGridViewRgb565Cell : DataGridViewColorCell
-		{
-			public override Type EditType
-			{
-				get { return typeof(ColorBox); }
-			}
-
-			public override Type ValueType
-			{
-				get { return typeof(ColorRgb565); }
-			}
-
-			public override Type FormattedValueType
-			{
-				get { return typeof(string); }
-			}
-
-			public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle cellStyle)
-			{
-				base.InitializeEditingControl(rowIndex, initialFormattedValue, cellStyle);
-				((ColorBox)this.DataGridView.EditingControl).SetColor(((ColorRgb565)this.Value).Color);
-			}
-
-			public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
-			{
-				return new ColorRgb565(((ColorBox)this.DataGridView.EditingControl).Value);
-			}
-
-			protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
-			{
-				bool selected = (cellState & DataGridViewElementStates.Selected) == DataGridViewElementStates.Selected;
-				using (Brush back = new SolidBrush(selected ? SystemColors.Highlight : DataGridView.BackgroundColor))
-					graphics.FillRectangle(back, cellBounds);
-				ColorBox.Draw(graphics, new Rectangle(cellBounds.X + 3, cellBounds.Y + 3, 35, cellBounds.Height - 6), ((ColorRgb565)value).Color, DataGridView.BackgroundColor, false);
-			}
 		}
 
 		private System.ComponentModel.IContainer components;
