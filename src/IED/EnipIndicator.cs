@@ -671,8 +671,8 @@ namespace IED
             switch (Version.Model)
             {
                 case IndicatorModel.Mimic:
-                    // The configuration object is replaced only when its type does not fit the
-                    // model, so values already held in a fitting object are kept.
+                    // The configuration object is replaced only when it is not of the model, so
+                    // values already held in a fitting object are kept.
                     if (!(Configuration is MimicConfiguration))
                     {
                         Configuration = new MimicConfiguration();
@@ -687,7 +687,8 @@ namespace IED
                     break;
 
                 default:
-                    if (!(Configuration is LedConfiguration))
+                    // The LED models share one type; another model's object keeps its own version.
+                    if (!(Configuration is LedConfiguration) || Configuration.Version.Model != Version.Model)
                     {
                         Configuration = new LedConfiguration();
                     }

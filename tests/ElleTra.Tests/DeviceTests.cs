@@ -165,6 +165,21 @@ namespace ElleTra.Tests
         }
 
         [Fact]
+        public void AnotherLedModelLeavesTheViewConfigurationAlone()
+        {
+            using (var session = new Session(IndicatorModel.Full, 4))
+            {
+                // The program shows Full2 when a Full answers; the Full2 slot keeps its version.
+                IndicatorConfiguration shown = session.Indicator.Configuration;
+                session.Connect();
+
+                Assert.NotSame(shown, session.Indicator.Configuration);
+                Assert.Equal(IndicatorModel.Full2, shown.Version.Model);
+                Assert.Equal(shown.Version.ByteLength, shown.GetBytes().Length);
+            }
+        }
+
+        [Fact]
         public void MissingPortThrowsAndLeavesNoPendingRead()
         {
             using (var session = new Session(IndicatorModel.Full2, 1))
