@@ -833,8 +833,11 @@ namespace IED
                 // only when the queue is empty.
                 if (stateImages.Count > 0)
                 {
-                    WriteStateImage(stateImages[0]);
+                    // The image leaves the queue before it is sent: its reply may come, and send
+                    // the next one, while WriteStateImage still waits.
+                    Bitmap image = stateImages[0];
                     stateImages.RemoveAt(0);
+                    WriteStateImage(image);
                 }
                 else
                 {
