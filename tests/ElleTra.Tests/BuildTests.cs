@@ -2,6 +2,9 @@ using System.Drawing;
 using SolvoZa;
 using Xunit;
 
+// Mono's GDI+ (libgdiplus and pango) is not thread-safe: the classes that make controls run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ElleTra.Tests
 {
     public class BuildTests
