@@ -9,6 +9,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using IED;
+using IED.Protocols.Modbus;
 using SolvoZa;
 
 namespace Stubs
@@ -103,7 +104,7 @@ namespace Stubs
                     byte[] frame = input.GetRange(0, length).ToArray();
                     bool ft3 = frame[0] == 0x05 && frame[1] == 0x64;
                     // A frame with a bad CRC loses its first byte, so the next frame can be found.
-                    if (!ft3 && Crc(frame, length - 2) != (frame[length - 2] | frame[length - 1] << 8))
+                    if (!ft3 && Modbus.Crc(frame, 0, length - 2) != BitConverter.ToUInt16(frame, length - 2))
                     {
                         input.RemoveAt(0);
                         continue;
@@ -203,22 +204,8 @@ namespace Stubs
         {
             var frame = new byte[length + 2];
             Array.Copy(body, frame, length);
-            int crc = Crc(frame, length);
-            frame[length] = (byte)crc;
-            frame[length + 1] = (byte)(crc >> 8);
+            BitConverter.GetBytes(Modbus.Crc(frame, 0, length)).CopyTo(frame, length);
             return frame;
-        }
-
-        private static int Crc(byte[] data, int length)
-        {
-            int crc = 0xFFFF;
-            for (int i = 0; i < length; i++)
-            {
-                crc ^= data[i];
-                for (int bit = 0; bit < 8; bit++)
-                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xA001 : crc >> 1;
-            }
-            return crc;
         }
 
         private static void MakeRaw(int fd)
