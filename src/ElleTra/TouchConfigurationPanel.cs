@@ -511,7 +511,6 @@ namespace ElleTra
 			CustomTrackBar trackBar = new CustomTrackBar();
 			trackBar.BackColor = System.Drawing.Color.Transparent;
 			trackBar.Maximum = maximum;
-			trackBar.Multiplier = 1;
 			trackBar.Padding = new System.Windows.Forms.Padding(1);
 			trackBar.Size = new System.Drawing.Size(176, 26);
 			trackBar.TickStyle = System.Windows.Forms.TickStyle.None;
@@ -521,7 +520,6 @@ namespace ElleTra
 		private static SolvoZa.GroupingDataGridView CreateGrid()
 		{
 			SolvoZa.GroupingDataGridView grid = new SolvoZa.GroupingDataGridView();
-			grid.AllowUserToAddRows = false;
 			grid.AllowUserToDeleteRows = false;
 			grid.BackgroundColor = System.Drawing.SystemColors.Window;
 			grid.Dock = System.Windows.Forms.DockStyle.Fill;
