@@ -1,3 +1,4 @@
+using System;
 using System.Collections.ObjectModel;
 
 namespace IED
@@ -31,9 +32,10 @@ namespace IED
         {
             PhysicalMeaning = physicalMeaning;
             Multiplier = multiplier;
-            // The divider is 1 / multiplier truncated to ushort. For example, 0.1f gives 10 and
-            // 0.01f gives 100. Any multiplier above 1 gives 0.
-            Divider = (ushort)(1 / multiplier);
+            // The divider is 1 / multiplier rounded to the nearest whole number, since the float
+            // quotient can fall just short: 0.001f gives 999.99994, so 1000. A multiplier of 2 or
+            // more gives 0.
+            Divider = (ushort)Math.Round(1 / multiplier);
         }
 
         /// <summary>
