@@ -39,9 +39,7 @@ namespace ElleTra
             saveFileDialog.DefaultExt = "xml";
             openFileDialog.DefaultExt = saveFileDialog.DefaultExt;
             // FileOk fires only after the user confirms a file name, so Cancel never reaches
-            // OpenFile or SaveFile.
-            openFileDialog.FileOk += (sender, e) => OpenFile(openFileDialog.FileName);
-            // The dialog's own overwrite prompt runs before FileOk, so SaveFile only gets
+            // SaveFile. The dialog's own overwrite prompt runs before FileOk, so SaveFile only gets
             // confirmed names.
             saveFileDialog.FileOk += (sender, e) => SaveFile(saveFileDialog.FileName);
 
@@ -62,7 +60,9 @@ namespace ElleTra
             // already be selected by the time the form closes.
             this.FormClosing += (sender, e) => SaveFile(AutosavePath);
 
-            miOpen.Click += (sender, e) => openFileDialog.ShowDialog();
+            // The file is opened once the dialog has closed with OK: while it is up, Mono disables
+            // the form's controls, and the port, speed and protocol would not take the file's values.
+            miOpen.Click += (sender, e) => { if (openFileDialog.ShowDialog() == DialogResult.OK) OpenFile(openFileDialog.FileName); };
             miSave.Click += (sender, e) => saveFileDialog.ShowDialog();
             miDefault.Click += (sender, e) => RestoreDefaults(true);
             miExit.Click += (sender, e) => Close();
