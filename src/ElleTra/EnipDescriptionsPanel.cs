@@ -238,7 +238,7 @@ namespace ElleTra
             {
                 // LED rows show bay number 0 in the grid, while the text column starts empty and
                 // displays the null placeholder.
-                object val = IsLed(model) ? (object)0 : null;
+                object val = IsLed(model) ? (object)(UInt16)0 : null;
                 // The first cell holds the 1-based row number, which matches the new count because
                 // the row is appended last.
                 int rowIndex = dgvDescriptions.Rows.Add(new object[] { descriptions.Count, description.EnipAddress, description.CurrentCoefficient, description.VoltageCoefficient, val });

@@ -286,6 +286,8 @@ namespace ElleTra
 
         private void UpdateAdditionalDisplayModes()
         {
+            // The flag is restored rather than cleared, so a caller such as UpdateView keeps it set.
+            bool wasUpdating = updating;
             updating = true;
 
             cmbAdditionalDisplayMode.Items.Clear();
@@ -308,7 +310,7 @@ namespace ElleTra
 
             pAdditionalDisplayMode.Visible = cmbAdditionalDisplayMode.Items.Count > 0;
 
-            updating = false;
+            updating = wasUpdating;
         }
 
         /// <summary>
@@ -483,9 +485,9 @@ namespace ElleTra
                 else if (fromPriority < toPriority && setting.Priority >= fromPriority && setting.Priority <= toPriority)
                     setting.Priority--;
 
-            // The list item is cloned and reinserted rather than moved. The clone is returned so
-            // callers can reselect it, because the original item is no longer in the list.
-            ListViewItem oldItem = lvPriority.Items[fromIndex], newItem = (ListViewItem)oldItem.Clone();
+            // The list item itself is removed and reinserted (Mono draws no sub-item text for a
+            // reinserted clone), and returned so callers can reselect it.
+            ListViewItem newItem = lvPriority.Items[fromIndex];
             lvPriority.Items.RemoveAt(fromIndex);
             lvPriority.Items.Insert(toIndex, newItem);
             return newItem;

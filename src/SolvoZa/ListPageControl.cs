@@ -257,8 +257,13 @@ namespace SolvoZa
 			{
 				if (!owner.DesignMode)
 				{
-					// At runtime a click selects the item that was last drawn with focus.
-					SelectedIndex = FocusedIndex;
+					// At runtime a click selects the item under the pointer; a click below the items
+					// changes nothing.
+					int index = IndexFromPoint(e.Location);
+					if (index != -1)
+					{
+						SelectedIndex = index;
+					}
 				}
 				base.OnMouseUp(e);
 			}

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -99,20 +100,70 @@ namespace ElleTra.Tests
             panel.SetVersion(version);
             panel.Configuration = configuration;
 
-            // The bay number is typed into its cell, and the user moves on to the next column.
+            // A row is added, its bay number typed into its cell, and the user moves on to the
+            // next column.
             DataGridView grid = Find<DataGridView>(panel, "dgvDescriptions");
             using (Form form = new Form())
             {
                 panel.Dock = DockStyle.Fill;
                 form.Controls.Add(panel);
                 form.Show();
-                grid.CurrentCell = grid[4, 0];
+                Find<EnipDescriptionsPanel>(panel, "pEnipDescriptions").AddDescription();
+                grid.CurrentCell = grid[4, 1];
                 grid.BeginEdit(true);
                 grid.EditingControl.Text = "7";
-                grid.CurrentCell = grid[3, 0];
+                grid.CurrentCell = grid[3, 1];
             }
 
-            Assert.Equal(7, ((LedEnipDecription)configuration.EnipDescriptions[0]).BayNumber);
+            Assert.Equal(7, ((LedEnipDecription)configuration.EnipDescriptions[1]).BayNumber);
+        }
+
+        [Fact]
+        public void LedViewKeepsPrioritySleepAndDelay()
+        {
+            LedConfigurationPanel panel = new LedConfigurationPanel();
+            panel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.Full));
+            LedConfiguration configuration = (LedConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Full);
+            configuration.UsePriority = true;
+            configuration.UseSleepMode = true;
+            configuration.SleepModeDelay = 7;
+
+            panel.Configuration = configuration;
+
+            Assert.True(configuration.UsePriority);
+            Assert.True(configuration.UseSleepMode);
+            Assert.Equal(7, configuration.SleepModeDelay);
+        }
+
+        [Fact]
+        public void ClickOnPageListOpensThatPage()
+        {
+            LedConfigurationPanel panel = new LedConfigurationPanel();
+            panel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.Full));
+            panel.Configuration = (LedConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Full);
+            SolvoZa.ListPageControl pages = Find<SolvoZa.ListPageControl>(panel, "listPageControl");
+            ListBox list = pages.Controls.OfType<Panel>().Where(c => !(c is SolvoZa.Page)).Single().Controls.OfType<ListBox>().Single();
+            MethodInfo onMouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+            MethodInfo onMouseUp = typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
+            using (Form form = new Form())
+            {
+                panel.Dock = DockStyle.Fill;
+                form.Controls.Add(panel);
+                form.Show();
+                // A later page of the five, then one of a model with fewer pages, each clicked
+                // as a user does: the mouse goes down and up on the item.
+                foreach (int index in new[] { 3, 1 })
+                {
+                    if (index == 1)
+                        panel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.BaseU));
+                    Rectangle item = list.GetItemRectangle(index);
+                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, item.X + 5, item.Y + item.Height / 2, 0);
+                    onMouseDown.Invoke(list, new object[] { click });
+                    onMouseUp.Invoke(list, new object[] { click });
+
+                    Assert.Same(pages.Pages[index], pages.SelectedPage);
+                }
+            }
         }
     }
 }
