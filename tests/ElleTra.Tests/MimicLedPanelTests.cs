@@ -143,26 +143,26 @@ namespace ElleTra.Tests
             panel.Configuration = (LedConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Full);
             SolvoZa.ListPageControl pages = Find<SolvoZa.ListPageControl>(panel, "listPageControl");
             ListBox list = pages.Controls.OfType<Panel>().Where(c => !(c is SolvoZa.Page)).Single().Controls.OfType<ListBox>().Single();
-            MethodInfo onMouseDown = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
-            MethodInfo onMouseUp = typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic);
+            // Each click is as a user's: the mouse goes down and up on the item.
+            void Click(int index)
+            {
+                Rectangle item = list.GetItemRectangle(index);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, item.X + 5, item.Y + item.Height / 2, 0);
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { click });
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { click });
+            }
             using (Form form = new Form())
             {
                 panel.Dock = DockStyle.Fill;
                 form.Controls.Add(panel);
                 form.Show();
-                // A later page of the five, then one of a model with fewer pages, each clicked
-                // as a user does: the mouse goes down and up on the item.
-                foreach (int index in new[] { 3, 1 })
-                {
-                    if (index == 1)
-                        panel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.BaseU));
-                    Rectangle item = list.GetItemRectangle(index);
-                    MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, item.X + 5, item.Y + item.Height / 2, 0);
-                    onMouseDown.Invoke(list, new object[] { click });
-                    onMouseUp.Invoke(list, new object[] { click });
 
-                    Assert.Same(pages.Pages[index], pages.SelectedPage);
-                }
+                // A later page of the five, then one of a model with fewer pages.
+                Click(3);
+                Assert.Same(pages.Pages[3], pages.SelectedPage);
+                panel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.BaseU));
+                Click(1);
+                Assert.Same(pages.Pages[1], pages.SelectedPage);
             }
         }
     }
