@@ -298,10 +298,11 @@ namespace ElleTra
 			var rect = new Rectangle(0, 0, Width, Height - 1);
 			// The gradient spans the whole control while only the clip area is filled, so partial
 			// repaints match.
-			var brGradient = new LinearGradientBrush(rect, BackColor, col1, LinearGradientMode.Vertical);
-
-			rect.Intersect(e.ClipRectangle);
-			e.Graphics.FillRectangle(brGradient, rect);
+			using (var brGradient = new LinearGradientBrush(rect, BackColor, col1, LinearGradientMode.Vertical))
+			{
+				rect.Intersect(e.ClipRectangle);
+				e.Graphics.FillRectangle(brGradient, rect);
+			}
 
 			using (var p = new Pen(col2))
 			{

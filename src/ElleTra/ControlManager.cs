@@ -116,7 +116,7 @@ namespace ElleTra
         /// </summary>
         public static void SetValue(CustomTrackBar trackBar, Int32 scaledValue)
         {
-            ControlManager.SetValue(trackBar, scaledValue, trackBar.Minimum * trackBar.Multiplier);
+            ControlManager.SetValue(trackBar, scaledValue, trackBar.Minimum);
         }
 
         public static void SetValue(CustomTrackBar trackBar, Int32 scaledValue, Int32 defaultValue)

@@ -40,8 +40,7 @@ namespace ElleTra
         /// </summary>
         public override object DefaultNewRowValue
         {
-            // New rows get a ColorRgb565, not the ColorRgb565f declared as ValueType.
-            get { return new ColorRgb565(); }
+            get { return new ColorRgb565f(); }
         }
 
         /// <summary>
@@ -96,15 +95,17 @@ namespace ElleTra
             Color colorBack = selected ? SystemColors.Highlight : DataGridView.BackgroundColor;
             SolvoZa.ColorRgb565f colorElem = (ColorRgb565f)value;
 
-            // The clip is widened to the whole cell so the background and swatch are not cut off
-            // by a narrower clipBounds.
-            graphics.SetClip(cellBounds, System.Drawing.Drawing2D.CombineMode.Union);
+            // The clip is narrowed to the part of the cell that is visible, and restored for the
+            // cells painted after this one.
+            System.Drawing.Drawing2D.GraphicsState state = graphics.Save();
+            graphics.SetClip(cellBounds, System.Drawing.Drawing2D.CombineMode.Intersect);
             using (Brush bkgnd = new SolidBrush(colorBack))
                 graphics.FillRectangle(bkgnd, cellBounds);
 
             // The swatch is 35 pixels wide and inset by 3 pixels on each side; its border uses the
             // grid background even when the cell is selected.
             ColorBox.Draw(graphics, rectColor, colorElem.Color, DataGridView.BackgroundColor, colorElem.Flashing);
+            graphics.Restore(state);
         }
     }
 }

@@ -236,9 +236,9 @@ namespace ElleTra
 
             if (descriptions.Add(description))
             {
-                // LED rows show bay number 0 in the grid, while the text column starts empty and
-                // displays the null placeholder.
-                object val = IsLed(model) ? (object)(UInt16)0 : null;
+                // LED rows show the new description's bay number, while the text column starts
+                // empty and displays the null placeholder.
+                object val = IsLed(model) ? (object)(description as IED.LedEnipDecription).BayNumber : null;
                 // The first cell holds the 1-based row number, which matches the new count because
                 // the row is appended last.
                 int rowIndex = dgvDescriptions.Rows.Add(new object[] { descriptions.Count, description.EnipAddress, description.CurrentCoefficient, description.VoltageCoefficient, val });
@@ -303,8 +303,10 @@ namespace ElleTra
         public void SetVersion(IED.IndicatorVersion version)
         {
             // Sets both fields before a single rebuild; it skips the model setter, so the
-            // LED-to-LED shortcut and the maxLength update do not apply here.
+            // LED-to-LED shortcut does not apply here, and the caption cap is set as that setter
+            // sets it.
             model = version.Model;
+            maxLength = model == IED.IndicatorModel.Mimic ? 19 : 32;
             versionNumber = version.Number;
             Initialize();
         }

@@ -94,8 +94,8 @@ namespace ElleTra
 			get
 			{
 				// Reads the control that is visible for the model. The combo holds boxed bytes, so
-				// the cast needs a selected item; the up-down value is cast to byte even though
-				// its maximum is 65535.
+				// the cast needs a selected item; the up-down's maximum of 255 keeps its value a
+				// byte.
 				if (IndicatorVersion.SupportsEnipDescriptions(model))
 					return (byte)cmbAddress.SelectedItem;
 				else
@@ -654,7 +654,7 @@ namespace ElleTra
 			// 
 			this.nudAddress.Location = new System.Drawing.Point(200, 6);
 			this.nudAddress.Maximum = new decimal(new int[] {
-            65535,
+            255,
             0,
             0,
             0});

@@ -495,7 +495,8 @@ namespace ElleTra
 
         /// <summary>
         /// The target index must be inside the list and not part of the selection. Each selected
-        /// item is moved to the same target in turn.
+        /// item is moved to the target in turn; those from below it go in one after another, so
+        /// the block keeps its order.
         /// </summary>
         private void MoveSelectedItems(int targetIndex)
         {
@@ -508,10 +509,11 @@ namespace ElleTra
             for (int i = 0; i <= lvPriority.SelectedItems.Count - 1; i++)
                 itemsToMove[i] = lvPriority.SelectedItems[i];
 
+            int movedUp = 0;
             for (int i = 0; i < itemsToMove.Length; i++)
             {
                 ListViewItem item = itemsToMove[i];
-                int toIndex = targetIndex;
+                int toIndex = item.Index > targetIndex ? targetIndex + movedUp++ : targetIndex;
                 if (toIndex == item.Index) return;
 
                 movedItems[i] = MoveItem(item.Index, toIndex);

@@ -46,7 +46,6 @@ namespace ElleTra
             indicator = new EnipIndicator();
             indicator.Connected += indicator_Connected;
             indicator.ConnectionFailed += indicator_ConnectionFailed;
-            indicator.ConnectionFailed += indicator_ConnectionFailed;
             indicator.ConfigurationReceived += indicator_ConfigurationReceived;
             indicator.ConfigurationWritten += indicator_ConfigurationWritten;
             indicator.MimicObjectsReceived += indicator_MimicObjectsReceived;
@@ -106,9 +105,13 @@ namespace ElleTra
             // glyphs, not digits.
             miToggleConnectionPanel.Click += (sender, e) => miToggleConnectionPanel.Text = (pConnection.Visible = !pConnection.Visible) ? "5" : "6";
             // A readable autosave replaces the defaults completely. On success the constructor
-            // skips the default view.
+            // skips the defaults, and shows the default view only if the file chose none.
             if (File.Exists(AutosavePath) && OpenFile(AutosavePath))
+            {
+                if (_version == null)
+                    ChangeView(IndicatorVersion.GetLatestVersion(IndicatorModel.Full2));
                 return;
+            }
 
             RestoreDefaults(false);
             ChangeView(IndicatorVersion.GetLatestVersion(IndicatorModel.Full2));
@@ -168,7 +171,8 @@ namespace ElleTra
             // detected on connect, so the device is read and written with that version's layout.
             indicator.Configuration.SetVersion(version);
             pConnection.Configuration = indicator.Configuration;
-            pView.View = version.Model;
+            if (updateViewPanel)
+                pView.View = version.Model;
 
             switch (version.Model)
             {

@@ -22,7 +22,7 @@ namespace ElleTra
 			if (string.IsNullOrEmpty(path))
 				return false;
 
-			string directoryName = Path.GetDirectoryName(path);
+			string directoryName = Path.GetDirectoryName(Path.GetFullPath(path));
 
 			if (!Directory.Exists(directoryName))
 				return false;

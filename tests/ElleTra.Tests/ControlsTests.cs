@@ -29,6 +29,11 @@ namespace ElleTra.Tests
             ControlManager.SetValue(plain, 7);
             Assert.Equal(7, plain.Value);
             Assert.Equal(7, plain.ScaledValue);
+
+            // Out of range without a default, the bar takes its Minimum.
+            CustomTrackBar raised = new CustomTrackBar { Minimum = 2, Maximum = 20, Multiplier = 5 };
+            ControlManager.SetValue(raised, 150);
+            Assert.Equal(2, raised.Value);
         }
 
         [Fact]

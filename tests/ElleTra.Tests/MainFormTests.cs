@@ -1,3 +1,4 @@
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using IED;
@@ -46,6 +47,34 @@ namespace ElleTra.Tests
                 Assert.NotSame(shown, led.Configuration);
                 Assert.Same(Field<EnipIndicator>(form, "indicator").Configuration, led.Configuration);
                 Assert.Equal("xml", Field<OpenFileDialog>(form, "openFileDialog").DefaultExt);
+            }
+        }
+
+        [Fact]
+        public void AutosaveWithoutAModelStartsOnTheDefaultView()
+        {
+            string autosave = (string)typeof(MainForm).GetField("AutosavePath", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            Settings settings = new Settings { PortName = "/dev/ttyS0", BaudRate = 19200, Model = IndicatorModel.Touch };
+            foreach (IndicatorModel model in IndicatorVersion.Models)
+                settings.Configurations.Add(new SerializedConfiguration(IndicatorConfiguration.GetConfiguration(model), model));
+            Serializer.Serialize(autosave, settings);
+            // The file's own model comes first, before the entries' models.
+            string text = File.ReadAllText(autosave);
+            File.WriteAllText(autosave, text.Remove(text.IndexOf("<Model>Touch</Model>"), "<Model>Touch</Model>".Length));
+            try
+            {
+                // The form starts from the file and writes it back as it closes.
+                using (MainForm form = new MainForm())
+                {
+                    form.Show();
+                    form.Close();
+                }
+
+                Assert.Equal(IndicatorModel.Full2, Serializer.Deserialize<Settings>(autosave).Model);
+            }
+            finally
+            {
+                File.Delete(autosave);
             }
         }
 

@@ -136,6 +136,22 @@ namespace ElleTra.Tests
         }
 
         [Fact]
+        public void TypedAddressStaysWithinAByte()
+        {
+            // BaseU keeps no ENIP list, so its address is typed into the up-down.
+            LedConfigurationPanel panel = new LedConfigurationPanel();
+            panel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.BaseU));
+            LedConfiguration configuration = (LedConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.BaseU);
+            panel.Configuration = configuration;
+            NumericUpDown address = Find<NumericUpDown>(panel, "nudAddress");
+
+            address.Text = "300";
+            address.Validate();
+
+            Assert.Equal(255, configuration.Address);
+        }
+
+        [Fact]
         public void ClickOnPageListOpensThatPage()
         {
             LedConfigurationPanel panel = new LedConfigurationPanel();

@@ -51,6 +51,23 @@ namespace ElleTra.Tests
         }
 
         [Fact]
+        public void BareFileNameIsWrittenToTheCurrentFolder()
+        {
+            string folder = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            try
+            {
+                Assert.True(Serializer.Serialize("elletra-tests-bare.xml", new Settings { Model = IndicatorModel.Touch }));
+                Assert.NotNull(Serializer.Deserialize<Settings>(Path.Combine(Path.GetTempPath(), "elletra-tests-bare.xml")));
+                File.Delete("elletra-tests-bare.xml");
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(folder);
+            }
+        }
+
+        [Fact]
         public void FileThatIsNotSettingsGivesNull()
         {
             string path = Path.GetTempFileName();
