@@ -719,10 +719,11 @@ namespace IED
 
         private void OnConfigurationRead(byte[] data)
         {
-            // An exception reply restarts the connection sequence.
+            // An exception reply fails the read. Its pending flag was cleared at the slave-mode
+            // switch, so a new connection sequence would only identify the device.
             if ((data[1] & 0x80) == 0x80)
             {
-                Connect();
+                OnConnectionFailed();
                 return;
             }
 
@@ -757,9 +758,10 @@ namespace IED
 
         private void OnConfirugationWritten(byte[] data)
         {
+            // An exception reply fails the write, as it fails the read.
             if ((data[1] & 0x80) == 0x80)
             {
-                Connect();
+                OnConnectionFailed();
                 return;
             }
 
@@ -906,7 +908,10 @@ namespace IED
 
         public void Dispose()
         {
+            connectTimeOut.Dispose();
+            responseTimeOut.Dispose();
             Port.Dispose();
+            mimicWaitHandle.Dispose();
         }
     }
 }

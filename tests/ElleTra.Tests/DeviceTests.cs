@@ -165,6 +165,19 @@ namespace ElleTra.Tests
         }
 
         [Fact]
+        public void RefusedReadFailsTheConnection()
+        {
+            using (var session = new Session(IndicatorModel.Full, 4))
+            {
+                // As when the view is switched to Full2 after connecting: the device has 124
+                // registers and refuses a read of 188.
+                session.Connect();
+                session.Indicator.Configuration = IndicatorConfiguration.GetConfiguration(IndicatorModel.Full2);
+                Assert.Equal("ConnectionFailed", session.Await(session.Indicator.ReadConfiguration));
+            }
+        }
+
+        [Fact]
         public void AnotherLedModelLeavesTheViewConfigurationAlone()
         {
             using (var session = new Session(IndicatorModel.Full, 4))

@@ -28,9 +28,9 @@ namespace IED.Protocols.FT3
 
             if (Response == null)
             {
-                // Chunks shorter than the 3 header bytes, or any chunk while a partial header is
-                // buffered, are collected here until a full header is available.
-                if (dataSize < 3 || Buffer != null)
+                // Chunks shorter than the 3 header bytes (4 with the 255 prefix), or any chunk while
+                // a partial header is buffered, are collected here until a full header is available.
+                if (dataSize < (data[0] == 255 ? 4 : 3) || Buffer != null)
                 {
                     if (Buffer == null)
                     {
@@ -143,7 +143,7 @@ namespace IED.Protocols.FT3
                 // as the final 2 bytes of the frame. For the 26-byte example, block 2 has its CRC
                 // at index 24 and 6 data bytes.
                 int crcIndex = dataPosition + 14;
-                if (crcIndex >= ResponseLength)
+                if (crcIndex + 2 > ResponseLength)
                 {
                     crcIndex = ResponseLength - 2;
                     length = crcIndex - dataPosition;

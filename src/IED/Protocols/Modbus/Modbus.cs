@@ -145,18 +145,17 @@ namespace IED.Protocols.Modbus
           switch (Request[1])
           {
             case  1: // Read Coil Status
+            case  2: // Read Input Status       
             case  3: // Read Holding Registers         
+            case  4: // Read Input Registers    
             {
               Int32 num = Request[5] * 2;
-              if (Request[1] == 1) num = (Int32)Math.Ceiling((Double)Request[5] / 8);
+              if (Request[1] == 1 || Request[1] == 2) num = (Int32)Math.Ceiling((Double)(Request[4] << 8 | Request[5]) / 8);
               
               if (data[2] != num) break;
 
               responseLength = num + 5;
             } break;
-            case  2: // Read Input Status       
-            case  4: // Read Input Registers    
-              break;
 
             case  5: // Write Single Coil
             case  6: // Preset Single Register           
