@@ -55,6 +55,18 @@ namespace ElleTra
         {
             if (Text.Length == 0)
             {
+                // The previous render is released, so an emptied caption draws nothing.
+                if (OriginalImage != null)
+                {
+                    OriginalImage.Dispose();
+                    OriginalImage = null;
+                }
+
+                if (BackgroundImage != null)
+                {
+                    BackgroundImage.Dispose();
+                }
+
                 BackgroundImage = null;
                 return;
             }
@@ -109,7 +121,8 @@ namespace ElleTra
             // width 40, glyphs 30 with 4 letters gives X = 40 - 33 = 7.
             Point currentPoint = new Point((Width / zoomFactor) - (width + letters.Count - 1), 0);
             
-            Bitmap buffer = new Bitmap(Width / zoomFactor, height);
+            // With no glyph drawn the height is still zero, and a bitmap needs at least one row.
+            Bitmap buffer = new Bitmap(Width / zoomFactor, Math.Max(height, 1));
 
             using (Graphics graphics = Graphics.FromImage(buffer))
             {

@@ -169,18 +169,14 @@ namespace ElleTra
 
 			chbAutoMaximums.Checked = configuration.AutoMaximums;
 			pMaximumValues.Enabled = !configuration.AutoMaximums;
-			// With automatic limits the numeric boxes keep their previous values.
-			// UpdateConfiguration still copies those values into the Maximum fields on the next
-			// edit.
-			if (!configuration.AutoMaximums)
-			{
-				ControlManager.SetValue(nudMaximumVoltage, configuration.MaximumVoltage);
-				ControlManager.SetValue(nudMaximumLineVoltage, configuration.MaximumLineVoltage);
-				ControlManager.SetValue(nudMaximumCurrent, configuration.MaximumCurrent);
-				ControlManager.SetValue(nudMaximumActivePower, configuration.MaximumActivePower);
-				ControlManager.SetValue(nudMaximumReactivePower, configuration.MaximumReactivePower);
-				ControlManager.SetValue(nudMaximumTotalPower, configuration.MaximumTotalPower);
-			}
+			// The limits are shown with automatic limits too, because UpdateConfiguration copies
+			// the boxes into the Maximum fields on the next edit.
+			ControlManager.SetValue(nudMaximumVoltage, configuration.MaximumVoltage);
+			ControlManager.SetValue(nudMaximumLineVoltage, configuration.MaximumLineVoltage);
+			ControlManager.SetValue(nudMaximumCurrent, configuration.MaximumCurrent);
+			ControlManager.SetValue(nudMaximumActivePower, configuration.MaximumActivePower);
+			ControlManager.SetValue(nudMaximumReactivePower, configuration.MaximumReactivePower);
+			ControlManager.SetValue(nudMaximumTotalPower, configuration.MaximumTotalPower);
 
 			updating = false;
 		}
@@ -227,10 +223,10 @@ namespace ElleTra
 			this.SuspendLayout();
 			if (IndicatorVersion.SupportsMimicPanel(IndicatorModel.Mimic, versionNumber))
 			{
-				// The mimic editor page is inserted at position 4, which assumes at least four
-				// pages are present. Inserting it while it is already present is left to
-				// ListPageControl.
-				listPageControl.Pages.Insert(4, pgMimicEditor);
+				// The mimic editor page goes back to position 3, after the display page, which
+				// assumes at least three pages are present. Inserting it while it is already
+				// present is left to ListPageControl.
+				listPageControl.Pages.Insert(3, pgMimicEditor);
 			}
 			else
 			{
@@ -353,6 +349,8 @@ namespace ElleTra
 				foreach (IndicatorDisplayItem item in form.DisplayItems)
 					configuration.DisplayItems.Add(item);
 			}
+
+			form.Dispose();
 		}
 
 		/// <summary>

@@ -886,7 +886,19 @@ namespace ElleTra
         public void SetMimicObjects(IList<MimicObject> objects)
         {
             pDraw.SuspendLayout();
+            // Clearing the canvas takes the captions out of the strip too. The old elements and
+            // their captions are then disposed, since nothing adds them again.
+            List<MovablePictureBox> oldPictures = new List<MovablePictureBox>(pDraw.Items);
             pDraw.Controls.Clear();
+            foreach (MovablePictureBox oldPicture in oldPictures)
+            {
+                foreach (LabelPanel label in oldPicture.LabelControls)
+                {
+                    label.Dispose();
+                }
+                oldPicture.Dispose();
+            }
+
             foreach (MimicObject mimicObject in objects)
             {
                 MovablePictureBox pb = new MovablePictureBox();

@@ -160,9 +160,9 @@ namespace ElleTra
                     topConnector = NotAPoint;
                     bottomConnector = NotAPoint;
 
-                    // The setter is overridden to ignore assignments, so this has no effect. The
-                    // non-null branch writes base.BackgroundImage directly.
-                    BackgroundImage = null;
+                    // The setter is overridden to ignore assignments, so base.BackgroundImage is
+                    // cleared directly, as the non-null branch sets it.
+                    base.BackgroundImage = null;
 
                     if (AutoSize)
                     {
@@ -368,7 +368,8 @@ namespace ElleTra
 
         public MovablePictureBox()
         {
-            BackgroundImageLayout = ImageLayout.Center;
+            // The override ignores assignments, so the layout is set on the base.
+            base.BackgroundImageLayout = ImageLayout.Center;
             DoubleBuffered = true;
 
 			SetStyle(ControlStyles.Selectable, true);

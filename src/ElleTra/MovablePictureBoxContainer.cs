@@ -185,6 +185,7 @@ namespace ElleTra
 					lp.Parent.Controls.Remove(lp);
 				}
 
+				mp.MouseUp -= new MouseEventHandler(Control_MouseUp);
 				mp.Moving -= new MovablePictureBoxMovingEventHandler(Control_Moving);
 				mp.Selected -= new MovablePictureBoxSelectedEventHandler(Control_Selected);
 
@@ -309,6 +310,9 @@ namespace ElleTra
 				this.Cursor = Cursors.Arrow;
 
 				this.SuspendLayout();
+				// The screen capture taken when the band started is released here.
+				if (this.BackgroundImage != null)
+					this.BackgroundImage.Dispose();
 				this.BackgroundImage = null;
 				this.BackgroundImageLayout = ImageLayout.None;
 				foreach (MovablePictureBox item in items)
@@ -481,7 +485,9 @@ namespace ElleTra
 					item.Location = new Point(item.Left + deltaX, item.Top + deltaY);
 			}
 			// ItemsMoved is raised once, on the next Move of the dragged picture, and Control_Move
-			// then detaches itself.
+			// then detaches itself. It is detached first so that Moving events without a Move in
+			// between do not attach it more than once.
+			mvb.Move -= Control_Move;
 			mvb.Move += Control_Move;
 		}
 

@@ -86,9 +86,73 @@ namespace ElleTra.Tests
             MovablePictureBoxContainer pDraw = Find<MovablePictureBoxContainer>(panel, "pDraw");
             ((MovablePictureBox)pDraw.Controls[0]).IsSelected = true;
             Find<TextBox>(panel, "tbName2").Text = "Ввод 2";
+            // The first key typed into a caption may be a character that has no glyph.
+            Find<TextBox>(panel, "tbName1").Text = "«";
 
             MimicObject saved = panel.GetMimicObjects().Single(o => o.Id == element.Id);
             Assert.Equal("Ввод 2", saved.Labels[1]);
+            Assert.Equal("«", saved.Labels[0]);
+        }
+
+        [Fact]
+        public void LoadedMimicReplacesOldElementsAndCaptions()
+        {
+            MimicConfigurationPanel panel = CreateMimicPanel((MimicConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Mimic));
+            byte id = MimicObject.Objects.First(o => o.LabelCount > 1).Id;
+            panel.SetMimicObjects(new[] { MimicObject.Create(id) });
+            MovablePictureBox old = (MovablePictureBox)Find<MovablePictureBoxContainer>(panel, "pDraw").Controls[0];
+
+            panel.SetMimicObjects(new[] { MimicObject.Create(id) });
+
+            Assert.Equal(2, Find<Panel>(panel, "pLabels").Controls.Count);
+            Assert.True(old.IsDisposed);
+            Assert.All(old.LabelControls, label => Assert.True(label.IsDisposed));
+        }
+
+        [Fact]
+        public void AutoMaximumsKeepTheirStoredLimits()
+        {
+            MimicConfiguration earlier = (MimicConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Mimic);
+            earlier.MaximumVoltage = 200;
+            MimicConfigurationPanel panel = CreateMimicPanel(earlier);
+            MimicConfiguration configuration = (MimicConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Mimic);
+            configuration.AutoMaximums = true;
+            panel.Configuration = configuration;
+
+            Find<CheckBox>(panel, "chbPowerSaving").Checked ^= true;
+
+            Assert.Equal(100, configuration.MaximumVoltage);
+        }
+
+        [Fact]
+        public void MimicPageReturnsAfterDisplayPage()
+        {
+            MimicConfigurationPanel panel = CreateMimicPanel((MimicConfiguration)IndicatorConfiguration.GetConfiguration(IndicatorModel.Mimic));
+            SolvoZa.ListPageControl pages = Find<SolvoZa.ListPageControl>(panel, "listPageControl");
+
+            panel.IndicatorVersionNumber = 1;
+            panel.IndicatorVersionNumber = 2;
+
+            Assert.Equal(new[] { "pgGeneral", "pgEnipDescriptions", "pgDisplay", "pgMimicEditor", "pgScalesAndDecimals", "pgDiagrams" },
+                pages.Pages.Select(page => page.Name).ToArray());
+        }
+
+        [Fact]
+        public void PictureBoxPaintsNothingOnceImageCleared()
+        {
+            using (Bitmap image = new Bitmap(4, 4))
+            using (MovablePictureBox pictureBox = new MovablePictureBox { BackColor = Color.White })
+            using (Bitmap shot = new Bitmap(4, 4))
+            {
+                using (Graphics graphics = Graphics.FromImage(image))
+                    graphics.Clear(Color.Black);
+                pictureBox.Image = image;
+                pictureBox.Image = null;
+
+                pictureBox.DrawToBitmap(shot, new Rectangle(0, 0, 4, 4));
+
+                Assert.Equal(Color.White.ToArgb(), shot.GetPixel(1, 1).ToArgb());
+            }
         }
 
         [Fact]
