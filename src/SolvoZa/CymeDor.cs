@@ -41,7 +41,7 @@ namespace SolvoZa
 			for (int i = length - 1; i >= 0; i--)
 			{
 				Parts[i] = value % baseValue;
-				value /= baseValue * baseValue;
+				value /= baseValue;
 			}
 		}
 

@@ -151,6 +151,7 @@ namespace SolvoZa
 			{
 				foreColorBrush.Dispose();
 				backColorBrush.Dispose();
+				format.Dispose();
 			}
 			base.Dispose(disposing);
 		}

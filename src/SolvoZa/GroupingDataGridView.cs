@@ -13,9 +13,9 @@ namespace SolvoZa
 	{
 		protected override bool ProcessDialogKey(Keys keyData)
 		{
-			// Tab is sent to the grid's own key handling, so it moves between rows instead of
-			// moving focus to another control.
-			if (keyData == Keys.Tab)
+			// Tab and Shift+Tab are sent to the grid's own key handling, so they move between rows
+			// instead of moving focus to another control.
+			if (keyData == Keys.Tab || keyData == (Keys.Shift | Keys.Tab))
 			{
 				return ProcessDataGridViewKey(new KeyEventArgs(keyData));
 			}
@@ -94,7 +94,7 @@ namespace SolvoZa
 		}
 
 		/// <summary>
-		/// Counts visible rows only. The move methods compare this count against row indexes.
+		/// Counts visible rows only, so it is no row index when rows are hidden.
 		/// </summary>
 		private int GetRowCount()
 		{
@@ -145,28 +145,30 @@ namespace SolvoZa
 			int row = CurrentCell.RowIndex;
 			// Tab reaches this step only from a group row, or from the first visible column when a
 			// group row is directly above.
-			if (!tab || isGroup || (tab && !isGroup && CurrentCell.ColumnIndex == GetFirstColumn() && IsGroup(row - 1)))
+			if (!tab || isGroup || (tab && !isGroup && CurrentCell.ColumnIndex == GetFirstColumn() && IsGroup(Rows.GetPreviousRow(row, DataGridViewElementStates.Visible))))
 			{
 				int left = GetSelectionLeft();
 				int right = GetSelectionRight();
-				while (CurrentCell != null && row > 0)
+				int previous;
+				// Hidden rows are stepped over.
+				while (CurrentCell != null && (previous = Rows.GetPreviousRow(row, DataGridViewElementStates.Visible)) != -1)
 				{
-					if (!isGroup && (CurrentCell.RowIndex == 0 || !IsGroup(CurrentCell.RowIndex - 1)))
+					if (!isGroup && !IsGroup(previous))
 						break;
-					for (int i = left, j = row; i <= right;)
+					// With nothing selected, left and right are -1 and no cell is selected.
+					for (int i = left, j = row; i >= 0 && i <= right;)
 					{
 						// With select set (Shift held), a cell stays selected unless both it and
 						// the cell it moves onto were already selected. A single selected cell
 						// always grows the selection.
-						bool selected = this[i, j].Selected && this[i, j - 1].Selected;
+						bool selected = this[i, j].Selected && this[i, previous].Selected;
 						selected = select ^ selected;
 						selected |= select && SelectedCells.Count == 1;
-						SetSelectedCellCore(i, j--, selected);
-						SetSelectedCellCore(i, j, true);
+						SetSelectedCellCore(i, j, selected);
+						SetSelectedCellCore(i, previous, true);
 						i++;
-						j = row;
 					}
-					row--;
+					row = previous;
 					SetCurrentCellAddressCore(column, row, false, false, false);
 					// Scrolls so the new current row is visible.
 					if (!CurrentCell.Displayed)
@@ -187,7 +189,6 @@ namespace SolvoZa
 			if (CurrentCell == null)
 				return false;
 			int column = tab ? GetFirstColumn() : CurrentCell.ColumnIndex;
-			int rowCount = GetRowCount();
 			if (column == -1)
 				return false;
 			bool isGroup = IsGroup(CurrentCell.OwningRow);
@@ -196,22 +197,24 @@ namespace SolvoZa
 			{
 				int left = GetSelectionLeft();
 				int right = GetSelectionRight();
-				while (CurrentCell != null && row < rowCount - 1)
+				int next;
+				while (CurrentCell != null && (next = Rows.GetNextRow(row, DataGridViewElementStates.Visible)) != -1)
 				{
-					if (!isGroup && (row == rowCount - 1 || !IsGroup(row + 1)))
+					if (!isGroup && !IsGroup(next))
 						break;
-					for (int i = left, j = row; i <= right;)
+					for (int i = left, j = row; i >= 0 && i <= right;)
 					{
-						bool selected = this[i, j].Selected && this[i, j + 1].Selected;
+						bool selected = this[i, j].Selected && this[i, next].Selected;
 						selected = select ^ selected;
 						selected |= select && SelectedCells.Count == 1;
-						SetSelectedCellCore(i, j++, selected);
-						SetSelectedCellCore(i, j, true);
+						SetSelectedCellCore(i, j, selected);
+						SetSelectedCellCore(i, next, true);
 						i++;
-						j = row;
 					}
-					row++;
+					row = next;
 					SetCurrentCellAddressCore(column, row, false, false, false);
+					if (!CurrentCell.Displayed)
+						FirstDisplayedScrollingRowIndex = row;
 					if (isGroup && !IsGroup(CurrentCell.OwningRow))
 						return true;
 				}

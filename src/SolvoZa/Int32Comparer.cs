@@ -13,9 +13,8 @@ namespace SolvoZa
 
 		public int Compare(int x, int y)
 		{
-			// Default order is descending, e.g. Compare(1, 5) = 4; y - x can overflow for values
-			// far apart.
-			return sign * (y - x);
+			// Default order is descending, e.g. Compare(1, 5) = 1.
+			return sign * y.CompareTo(x);
 		}
 	}
 }

@@ -503,7 +503,7 @@ namespace SolvoZa
 			}
 
 			/// <summary>
-			/// Unlike Add, this does not set Dock, Size or Visible on the page.
+			/// Unlike Add, this does not set Dock or Size on the page.
 			/// </summary>
 			public void Insert(int index, Page page)
 			{
@@ -527,6 +527,8 @@ namespace SolvoZa
 				// renumbers every page.
 				page.Index = index;
 				items.Insert(index, page);
+				// As in Add, only a first page starts visible; others stay hidden until selected.
+				page.Visible = items.Count == 1;
 				OnPageAdded(page);
 
 				owner.ModifyingPages = false;
@@ -546,6 +548,11 @@ namespace SolvoZa
 					// Removed from items before OnPageRemoved, so CheckIndices renumbers only the
 					// pages that remain.
 					items.RemoveAt(index);
+					// A removed selected page hands the selection to the first page left.
+					if (owner.SelectedPage == page)
+					{
+						owner.SelectedPage = items.Count > 0 ? items[0] : null;
+					}
 					OnPageRemoved(page);
 
 					owner.ModifyingPages = false;

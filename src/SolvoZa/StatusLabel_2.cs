@@ -62,6 +62,13 @@ namespace SolvoZa
 				Parent.Invalidate();
 			} // Notify
 
+			internal void
+			Dispose()
+			{
+				hideTimer.Dispose();
+				stringFormat.Dispose();
+			} // Dispose
+
 			private void
 			Draw( PaintEventArgs e )
 			{
@@ -227,6 +234,17 @@ namespace SolvoZa
 		{
 			notifier.Notify( message );
 		} // Notify
+
+		protected override void
+		Dispose( bool disposing )
+		{
+			if ( disposing )
+			{
+				clearTextTimer.Dispose();
+				notifier.Dispose();
+			} // if
+			base.Dispose( disposing );
+		} // Dispose
 
 		/// <summary>
 		/// Вызывает событие <see cref="E:System.Windows.Forms.ToolStripItem.TextChanged" /> и запускает таймер очистки текста.

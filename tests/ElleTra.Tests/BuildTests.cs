@@ -22,6 +22,7 @@ namespace ElleTra.Tests
         public void VersionSplitsIntoPatternParts()
         {
             Assert.Equal("1.2.3", new CymeDor(10203, new[] { 100, 100, 100 }).ToString());
+            Assert.Equal("1.2.3", new CymeDor(123, 3, 10).ToString());
             Assert.Equal("10203", new CymeDor(10203).ToString());
         }
     }

@@ -50,5 +50,25 @@ namespace ElleTra.Tests
 
             Assert.Equal(2, grid.RowCount);
         }
+
+        [Fact]
+        public void DownFromGroupRowSkipsHiddenRows()
+        {
+            using (Form form = new Form())
+            {
+                GroupingDataGridView grid = new GroupingDataGridView { Dock = DockStyle.Fill };
+                grid.Columns.Add("Name", "Name");
+                form.Controls.Add(grid);
+                form.Show();
+                grid.Rows.Add(new DataGridViewGroupRow("A"));
+                grid.Rows.Add("hidden");
+                grid.Rows.Add("a");
+                grid.Rows[1].Visible = false;
+
+                grid.CurrentCell = grid[0, 0];
+                TouchPanelTests.PressDown(grid);
+                Assert.Equal(2, grid.CurrentCellAddress.Y);
+            }
+        }
     }
 }

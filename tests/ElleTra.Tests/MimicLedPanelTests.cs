@@ -165,5 +165,26 @@ namespace ElleTra.Tests
                 Assert.Same(pages.Pages[1], pages.SelectedPage);
             }
         }
+
+        [Fact]
+        public void ModelChangeLeavesOneShownPageSelected()
+        {
+            LedConfigurationPanel panel = new LedConfigurationPanel();
+            panel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.Full));
+            SolvoZa.ListPageControl pages = Find<SolvoZa.ListPageControl>(panel, "listPageControl");
+            using (Form form = new Form())
+            {
+                form.Controls.Add(panel);
+                form.Show();
+
+                // The settings page is open when a model without it is chosen, then Full again.
+                pages.SelectedIndex = 2;
+                panel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.BaseU));
+                Assert.Contains(pages.SelectedPage, pages.Pages);
+                Assert.Equal(new[] { pages.SelectedPage }, pages.Pages.Where(p => p.Visible));
+                panel.SetVersion(IndicatorVersion.GetLatestVersion(IndicatorModel.Full));
+                Assert.Equal(new[] { pages.SelectedPage }, pages.Pages.Where(p => p.Visible));
+            }
+        }
     }
 }

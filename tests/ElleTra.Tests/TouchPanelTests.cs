@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using IED;
 using SolvoZa;
@@ -63,6 +64,21 @@ namespace ElleTra.Tests
                 Assert.Equal(-150.5f, read.Settings[2][0].Value);
                 Assert.Equal(-2.5f, read.Settings[2][0].Hysteresis);
                 Assert.Equal(0f, read.Settings[0][0].Value);
+            }
+        }
+
+        [Fact]
+        public void DownOnGroupRowWithNothingSelectedGoesToTheRowBelow()
+        {
+            using (Form form = Show(out TouchConfiguration configuration))
+            {
+                // Row 6 is the group row of the second quantity; a Ctrl+click leaves it current
+                // with nothing selected.
+                GroupingDataGridView settings = Grid(form, 5);
+                settings.CurrentCell = settings[1, 6];
+                settings.ClearSelection();
+                PressDown(settings);
+                Assert.Equal(new Point(1, 7), settings.CurrentCellAddress);
             }
         }
 
@@ -150,6 +166,14 @@ namespace ElleTra.Tests
             while (!(page is Page))
                 page = page.Parent;
             ((Page)page).PageControl.SelectedPage = (Page)page;
+        }
+
+        /// <summary>
+        /// Sends the Down key to the grid as the keyboard does.
+        /// </summary>
+        internal static void PressDown(DataGridView grid)
+        {
+            typeof(DataGridView).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(Keys.Down) });
         }
 
         /// <summary>

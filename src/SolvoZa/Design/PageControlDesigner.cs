@@ -171,7 +171,10 @@ namespace SolvoZa.Design
             rect.Width -= 1;
             rect.Height -= 1;
 
-            graphics.DrawRectangle(BorderPen, rect);
+            using (System.Drawing.Pen pen = BorderPen)
+            {
+                graphics.DrawRectangle(pen, rect);
+            }
         }
 
         #region Private Methods
@@ -236,10 +239,12 @@ namespace SolvoZa.Design
 
         private void OnSelectPage(object sender, EventArgs e)
         {
-            PageSelector selector = new PageSelector(this);
-            if (selector.ShowDialog() == DialogResult.OK)
+            using (PageSelector selector = new PageSelector(this))
             {
-                PageControl.SelectedPage = selector.SelectedPage;
+                if (selector.ShowDialog() == DialogResult.OK)
+                {
+                    PageControl.SelectedPage = selector.SelectedPage;
+                }
             }
         }
 

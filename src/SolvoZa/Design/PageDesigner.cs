@@ -96,7 +96,10 @@ namespace SolvoZa.Design
             border.Width -= 1;
             border.Height -= 1;
 
-            graphics.DrawRectangle(BorderPen, border);
+            using (Pen pen = BorderPen)
+            {
+                graphics.DrawRectangle(pen, border);
+            }
         }
 
         PageControlDesigner GetParentControlDesigner()
