@@ -508,37 +508,37 @@ namespace IED
             // Coefficients sit after all descriptor blocks, so their read cursor starts past them:
             // Capacity 32 × (2-byte address + 32-byte text) = 1088 bytes beyond the first
             // descriptor.
-            int i1 = 0;
-            int i2 = shift + 1088;
+            int descriptorIndex = 0;
+            int coefficientShift = shift + 1088;
 
-            for (; i1 < EnipDescriptions.Capacity; i1++)
+            for (; descriptorIndex < EnipDescriptions.Capacity; descriptorIndex++)
             {
-                TouchEnipDecription tmpED = new TouchEnipDecription();
+                TouchEnipDecription enipDescription = new TouchEnipDecription();
 
-                tmpED.EnipAddress = ModbusBitConverter.ToByte(data, shift);
+                enipDescription.EnipAddress = ModbusBitConverter.ToByte(data, shift);
                 shift += 2;
 
-                StringBuilder tmpsb = new StringBuilder();
+                StringBuilder textBuilder = new StringBuilder();
                 // Each 16-bit word holds its second character in the low byte, so byte k+1 is read
                 // before byte k; control bytes and zero padding below ' ' are skipped.
                 for (int i = 0; i < 32; i += 2)
                 { 
                     if (data[shift + i + 1] >= ' ')
-                        tmpsb.Append(Encoding.GetEncoding(1251).GetString(data, shift + i + 1, 1));
+                        textBuilder.Append(Encoding.GetEncoding(1251).GetString(data, shift + i + 1, 1));
                     if (data[shift + i] >= ' ')
-                        tmpsb.Append(Encoding.GetEncoding(1251).GetString(data, shift + i, 1));
+                        textBuilder.Append(Encoding.GetEncoding(1251).GetString(data, shift + i, 1));
                 }
 
-                tmpED.Text = tmpsb.ToString();
+                enipDescription.Text = textBuilder.ToString();
                 shift += 32;
 
-                tmpED.VoltageCoefficient = ModbusBitConverter.ToUInt16(data, i2);
-                i2 += 2;
+                enipDescription.VoltageCoefficient = ModbusBitConverter.ToUInt16(data, coefficientShift);
+                coefficientShift += 2;
 
-                tmpED.CurrentCoefficient = ModbusBitConverter.ToUInt16(data, i2);
-                i2 += 2;
+                enipDescription.CurrentCoefficient = ModbusBitConverter.ToUInt16(data, coefficientShift);
+                coefficientShift += 2;
 
-                EnipDescriptions.Add(tmpED);
+                EnipDescriptions.Add(enipDescription);
             }
 
             for (int i = EnipDescriptions.Count - 1; i >= 0; i--)
