@@ -192,13 +192,13 @@ namespace IED
             bool eq = false;
             // The first descriptor whose EnipAddress equals Address supplies the device's own
             // coefficients. If none matches, 1000 is written for both.
-            foreach (TouchEnipDecription tmp in EnipDescriptions)
+            foreach (TouchEnipDecription enipDescription in EnipDescriptions)
             {
-                if (tmp.EnipAddress == Address)
+                if (enipDescription.EnipAddress == Address)
                 {
-                    ModbusBitConverter.GetBytes(tmp.VoltageCoefficient).CopyTo(result, shift);
+                    ModbusBitConverter.GetBytes(enipDescription.VoltageCoefficient).CopyTo(result, shift);
                     shift += 2;
-                    ModbusBitConverter.GetBytes(tmp.CurrentCoefficient).CopyTo(result, shift);
+                    ModbusBitConverter.GetBytes(enipDescription.CurrentCoefficient).CopyTo(result, shift);
                     shift += 2;
                     eq = true;
                     break;
@@ -305,36 +305,36 @@ namespace IED
             /*Дескрипторы*/
             for (int i = 0; i < EnipDescriptions.Capacity; i++)
             {
-                TouchEnipDecription tmp = null;
+                TouchEnipDecription enipDescription = null;
                 if (i < EnipDescriptions.Count)
-                    tmp = EnipDescriptions[i] as TouchEnipDecription;
+                    enipDescription = EnipDescriptions[i] as TouchEnipDecription;
                 else
-                    tmp = new TouchEnipDecription();
+                    enipDescription = new TouchEnipDecription();
 
-                ModbusBitConverter.GetBytes(tmp.EnipAddress).CopyTo(result, shift);
+                ModbusBitConverter.GetBytes(enipDescription.EnipAddress).CopyTo(result, shift);
                 shift += 2;
 
                 // An empty or null text leaves the 32 bytes zero, because the result array starts
                 // zeroed.
-                if (!string.IsNullOrEmpty(tmp.Text))
+                if (!string.IsNullOrEmpty(enipDescription.Text))
                 {
-                    byte[] tempEnipDesctiptions = new byte[32];
-                    byte[] tempEnipDesctiptions2 = new byte[32];
+                    byte[] textBytes = new byte[32];
+                    byte[] swappedTextBytes = new byte[32];
 
                     Encoding en = Encoding.GetEncoding(1251);
 
                     // More than 32 encoded bytes make CopyTo throw, so a description is limited to
                     // 32 single-byte characters.
-                    en.GetBytes(tmp.Text).CopyTo(tempEnipDesctiptions, 0);
+                    en.GetBytes(enipDescription.Text).CopyTo(textBytes, 0);
                     // Text is encoded in code page 1251 and each byte pair is swapped to match the
                     // device's word layout. Example: "AB" is stored as 'B','A'.
-                    for (int k = 0; k < tempEnipDesctiptions.Length - 1; k+=2)
+                    for (int k = 0; k < textBytes.Length - 1; k+=2)
                     {
-                        tempEnipDesctiptions2[k] = tempEnipDesctiptions[k + 1];
-                        tempEnipDesctiptions2[k + 1] = tempEnipDesctiptions[k];
+                        swappedTextBytes[k] = textBytes[k + 1];
+                        swappedTextBytes[k + 1] = textBytes[k];
                     }
 
-                    tempEnipDesctiptions2.CopyTo(result, shift);
+                    swappedTextBytes.CopyTo(result, shift);
                 }
                 shift += 32;
             }
@@ -342,16 +342,16 @@ namespace IED
             /*Коэффициенты для Энип*/
             for (int i = 0; i < EnipDescriptions.Capacity; i++)
             {
-                TouchEnipDecription tmp = null;
+                TouchEnipDecription enipDescription = null;
                 if (i < EnipDescriptions.Count)
-                    tmp = EnipDescriptions[i] as TouchEnipDecription;
+                    enipDescription = EnipDescriptions[i] as TouchEnipDecription;
                 else
-                    tmp = new TouchEnipDecription();
+                    enipDescription = new TouchEnipDecription();
 
-                ModbusBitConverter.GetBytes(tmp.VoltageCoefficient).CopyTo(result, shift);
+                ModbusBitConverter.GetBytes(enipDescription.VoltageCoefficient).CopyTo(result, shift);
                 shift += 2;
 
-                ModbusBitConverter.GetBytes(tmp.CurrentCoefficient).CopyTo(result, shift);
+                ModbusBitConverter.GetBytes(enipDescription.CurrentCoefficient).CopyTo(result, shift);
                 shift += 2;
             }
 
