@@ -318,8 +318,8 @@ namespace IED
                 // zeroed.
                 if (!string.IsNullOrEmpty(enipDescription.Text))
                 {
-                    byte[] textBytes = new byte[32];
-                    byte[] swappedTextBytes = new byte[32];
+                    byte[] textBytes = new byte[TouchEnipDecription.MaximumTextLength];
+                    byte[] swappedTextBytes = new byte[TouchEnipDecription.MaximumTextLength];
 
                     Encoding en = Encoding.GetEncoding(1251);
 
@@ -336,7 +336,7 @@ namespace IED
 
                     swappedTextBytes.CopyTo(result, shift);
                 }
-                shift += 32;
+                shift += TouchEnipDecription.MaximumTextLength;
             }
 
             /*Коэффициенты для Энип*/
@@ -521,7 +521,7 @@ namespace IED
                 StringBuilder textBuilder = new StringBuilder();
                 // Each 16-bit word holds its second character in the low byte, so byte k+1 is read
                 // before byte k; control bytes and zero padding below ' ' are skipped.
-                for (int i = 0; i < 32; i += 2)
+                for (int i = 0; i < TouchEnipDecription.MaximumTextLength; i += 2)
                 { 
                     if (data[shift + i + 1] >= ' ')
                         textBuilder.Append(Encoding.GetEncoding(1251).GetString(data, shift + i + 1, 1));
@@ -530,7 +530,7 @@ namespace IED
                 }
 
                 enipDescription.Text = textBuilder.ToString();
-                shift += 32;
+                shift += TouchEnipDecription.MaximumTextLength;
 
                 enipDescription.VoltageCoefficient = ModbusBitConverter.ToUInt16(data, coefficientShift);
                 coefficientShift += 2;
