@@ -39,7 +39,7 @@ namespace IED
             // The "F" variants reuse codes 4, 5 and 6 with other labels, because in Full3Modes
             // those codes sit in different sub-mode slots. Here 4 means "ТС", while in the older
             // lists 4 is "Гц".
-            IndicatorDisplayMode mrF = new IndicatorDisplayMode(4, "ТС");
+            IndicatorDisplayMode tsF = new IndicatorDisplayMode(4, "ТС");
             // a, ab and i all carry code 7. Only one of them is placed in any single sub-mode
             // list, so the codes do not clash within a list.
             IndicatorDisplayMode a = new IndicatorDisplayMode(7, "Средн. (Uф.ср)");
@@ -48,7 +48,7 @@ namespace IED
             IndicatorDisplayMode sum = new IndicatorDisplayMode(8, "Сумм. (P)");
             IndicatorDisplayMode sumi = new IndicatorDisplayMode(8, "Сумм. (Q)");
             IndicatorDisplayMode sums = new IndicatorDisplayMode(8, "Сумм. (S)");
-            IndicatorDisplayMode tsF = new IndicatorDisplayMode(5, "Средн. (Uф.ср)");
+            IndicatorDisplayMode aF = new IndicatorDisplayMode(5, "Средн. (Uф.ср)");
             IndicatorDisplayMode abF = new IndicatorDisplayMode(5, "Средн. (Uл.ср)");
             IndicatorDisplayMode iF = new IndicatorDisplayMode(5, "Средн. (Iср)");
             IndicatorDisplayMode sumF = new IndicatorDisplayMode(6, "Сумм. (P)");
@@ -154,22 +154,22 @@ namespace IED
                 new IndicatorDisplayMode(11, "f, cosφ, Uл"),
             });
 
-            // Every row shares mr, rp, mri, rpi and mrF in that order. Rows 0 to 6 then add one
+            // Every row shares mr, rp, mri, rpi and tsF in that order. Rows 0 to 6 then add one
             // code 5 or 6 entry, or cos.
             Full3Modes = new ReadOnlyCollection<IndicatorDisplayMode>(new IndicatorDisplayMode[]
             {
-                new IndicatorDisplayMode(0, "Ua, Ub, Uc", new IndicatorDisplayMode[] {mr, rp, mri, rpi, mrF, tsF }),
-                new IndicatorDisplayMode(1, "Uab, Ubc, Uca", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF, abF }),
-                new IndicatorDisplayMode(2, "Ia, Ib, Ic", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF, iF }),
-                new IndicatorDisplayMode(3, "Pa, Pb, Pc", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF, sumF }),
-                new IndicatorDisplayMode(4, "Qa, Qb, Qc", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF, sumiF }),
-                new IndicatorDisplayMode(5, "Sa, Sb, Sc", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF, sumsF }),
-                new IndicatorDisplayMode(6, "cosφa, cosφb, cosφc", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF, cos }),
-                new IndicatorDisplayMode(7, "P, Q, I", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF }),
-                new IndicatorDisplayMode(8, "P, Q, U", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF }),
-                new IndicatorDisplayMode(9, "P, Q, Uл", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF }),
-                new IndicatorDisplayMode(10, "P, Q, S", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF }),
-                new IndicatorDisplayMode(11, "f, cosφ, Uл", new IndicatorDisplayMode[] { mr, rp, mri, rpi, mrF }),
+                new IndicatorDisplayMode(0, "Ua, Ub, Uc", new IndicatorDisplayMode[] {mr, rp, mri, rpi, tsF, aF }),
+                new IndicatorDisplayMode(1, "Uab, Ubc, Uca", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF, abF }),
+                new IndicatorDisplayMode(2, "Ia, Ib, Ic", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF, iF }),
+                new IndicatorDisplayMode(3, "Pa, Pb, Pc", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF, sumF }),
+                new IndicatorDisplayMode(4, "Qa, Qb, Qc", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF, sumiF }),
+                new IndicatorDisplayMode(5, "Sa, Sb, Sc", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF, sumsF }),
+                new IndicatorDisplayMode(6, "cosφa, cosφb, cosφc", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF, cos }),
+                new IndicatorDisplayMode(7, "P, Q, I", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF }),
+                new IndicatorDisplayMode(8, "P, Q, U", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF }),
+                new IndicatorDisplayMode(9, "P, Q, Uл", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF }),
+                new IndicatorDisplayMode(10, "P, Q, S", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF }),
+                new IndicatorDisplayMode(11, "f, cosφ, Uл", new IndicatorDisplayMode[] { mr, rp, mri, rpi, tsF }),
             });
 
             // Here the Value does not follow the list position: 8 and 9 come before 7, which is
