@@ -149,12 +149,12 @@ namespace IED.Protocols.Modbus
             case  3: // Read Holding Registers         
             case  4: // Read Input Registers    
             {
-              Int32 num = Request[5] * 2;
-              if (Request[1] == 1 || Request[1] == 2) num = (Int32)Math.Ceiling((Double)(Request[4] << 8 | Request[5]) / 8);
+              Int32 byteCount = Request[5] * 2;
+              if (Request[1] == 1 || Request[1] == 2) byteCount = (Int32)Math.Ceiling((Double)(Request[4] << 8 | Request[5]) / 8);
               
-              if (data[2] != num) break;
+              if (data[2] != byteCount) break;
 
-              responseLength = num + 5;
+              responseLength = byteCount + 5;
             } break;
 
             case  5: // Write Single Coil
