@@ -110,10 +110,10 @@ namespace IED.Protocols.FT3
                 else
                 {
                     //Получили некорректный заголовок и считали больше, чем должны
-                    int be = ResponseLength - ReceivedLength;
+                    int remainingLength = ResponseLength - ReceivedLength;
                     // Only the bytes that complete the frame are copied; any surplus in this chunk
                     // is discarded.
-                    Array.Copy(data, 0, Response, ReceivedLength, be);
+                    Array.Copy(data, 0, Response, ReceivedLength, remainingLength);
                     Check(Response);
                     return DataProcessResult.Full;
                 }
