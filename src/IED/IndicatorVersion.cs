@@ -274,7 +274,7 @@ namespace IED
             Int32 index = 0;
             Int32 currentModelIndex = (Int32)model;
             // Log10 needs a positive value; an enum value of 0 or less gives a wrong array size.
-            Int32[] modelNumbers = new Int32[(Int32)Math.Log((Double)currentModelIndex, 10) + 1];
+            Int32[] modelNumbers = new Int32[(Int32)Math.Log(currentModelIndex, 10) + 1];
 
             while (currentModelIndex > 0)
             {

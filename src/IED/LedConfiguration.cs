@@ -87,13 +87,13 @@ namespace IED
             // are the voltage entries and 4 is the last one some models use.
             Settings = new ReadOnlyCollection<LedSetting>(new[]
             {
-                new LedSetting("Напряжение, В", (ushort) 7),
-                new LedSetting("Линейное напряжение, В", (ushort) 6),
-                new LedSetting("Ток, А", (ushort) 5),
-                new LedSetting("Активная мощность, Вт", (ushort) 4),
-                new LedSetting("Реактивная мощность, ВАр", (ushort) 3),
-                new LedSetting("Полная мощность, ВА", (ushort) 2),
-                new LedSetting("Частота, Гц", (ushort) 1)
+                new LedSetting("Напряжение, В", 7),
+                new LedSetting("Линейное напряжение, В", 6),
+                new LedSetting("Ток, А", 5),
+                new LedSetting("Активная мощность, Вт", 4),
+                new LedSetting("Реактивная мощность, ВАр", 3),
+                new LedSetting("Полная мощность, ВА", 2),
+                new LedSetting("Частота, Гц", 1)
             });
             // Capacity 32 fixes how many ENIP records are always written and read when a version
             // includes them.

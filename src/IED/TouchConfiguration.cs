@@ -284,14 +284,14 @@ namespace IED
                     // Int64, so a negative one keeps its two's-complement bit pattern (a negative
                     // double cast straight to UInt32 gives 0 on Mono), which FromBinaryData
                     // reads back through ToInt32 when the range minimum is negative.
-                    UInt32 v = (UInt32)(Int64)Math.Round((double)(Settings[i][j].Value * Settings[i].Scale));
+                    UInt32 v = (UInt32)(Int64)Math.Round(Settings[i][j].Value * Settings[i].Scale);
                     ModbusBitConverter.GetBytes(v, WordOrder.LowFirst).CopyTo(result, shift);
                     shift += 4;
                     // Hysteresis is present only for version numbers above 2. Each setting then
                     // takes 12 bytes instead of 8, and Version.ByteLength must match that.
                     if (Version.Number > 2) 
                     {
-                        UInt32 w = (UInt32)(Int64)Math.Round((double)(Settings[i][j].Hysteresis * Settings[i].Scale));
+                        UInt32 w = (UInt32)(Int64)Math.Round(Settings[i][j].Hysteresis * Settings[i].Scale);
                         ModbusBitConverter.GetBytes(w, WordOrder.LowFirst).CopyTo(result, shift);
                         shift += 4;
                     }
