@@ -1,10 +1,3 @@
-using SolvoZa;
-using System.Windows.Forms;
-using SolvoZa;
-using System.Xml.Serialization;
-using System.Drawing.Design;
-using System.Drawing.Imaging;
-
 namespace SolvoZa
 {
 	/// <summary>
