@@ -20,10 +20,7 @@ namespace SolvoZa
             var bValue = (int)Math.Round(value.B * 0.1216f);
 
             // Red takes bits 11–15, green 5–10 and blue 0–4.
-            var iValue = (rValue << 11) | (gValue << 5) | bValue;
-            var sValue = (ushort)iValue;
-
-            return sValue;
+            return (ushort)((rValue << 11) | (gValue << 5) | bValue);
         }
 
         /// <summary>
