@@ -158,8 +158,8 @@ namespace SolvoZa
         {
             // After a removal the recursive call rescans the shortened string and the flag stops
             // this loop, whose index would otherwise be out of step.
-            bool flag = true;
-            for (int i = 0; i < s.Length && flag != false; i++)
+            bool scanning = true;
+            for (int i = 0; i < s.Length && scanning; i++)
             {
                 if (!Char.IsDigit(s[i]) && s[i] != NumberDecimalSeparator)
                 {
@@ -172,7 +172,7 @@ namespace SolvoZa
                     // Each call removes one character and recurses, so depth grows with the number
                     // of removed characters.
                     s = s.Remove(i, 1);
-                    flag = false;
+                    scanning = false;
                     s = RemoveNonDigits(s);
                 }
             }
