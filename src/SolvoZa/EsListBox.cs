@@ -210,9 +210,9 @@ namespace SolvoZa
 			RectangleF rect = new RectangleF(bounds.Left + 5, bounds.Top, bounds.Width - 6, bounds.Height);
 
 			// need to know how much space the text occupy to center it vertically
-			SizeF unused = graphics.MeasureString(text, Font, rect.Location, format);
+			SizeF textSize = graphics.MeasureString(text, Font, rect.Location, format);
 			// Half the spare height, e.g. item 20 high and text 14 high gives offset 3.
-			float offset = 0.5f * (rect.Height - unused.Height);
+			float offset = 0.5f * (rect.Height - textSize.Height);
 
 			// move Y coordinate down by half the space removed by the text
 			rect.Offset(0, offset);
