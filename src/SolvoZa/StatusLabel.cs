@@ -79,16 +79,16 @@ namespace SolvoZa
 					int linesFilled    = 1;
 					// The highlight covers 75% of the clip width. For example, a 400 px clip gives
 					// a 300 px band and, with 20 px left padding, 280 px for text.
-					SizeF sizeF  = new SizeF( e.ClipRectangle.Width * 0.75F, e.ClipRectangle.Height );
-					SizeF sizeF2 = new SizeF( ( sizeF.Width - Parent.Padding.Left ), ( sizeF.Height - Parent.Padding.Vertical ) );
-					SizeF sizeF3 = e.Graphics.MeasureString( _message, Parent.Font, sizeF2, stringFormat, out charsFitted, out linesFilled );
+					SizeF bandSize     = new SizeF( e.ClipRectangle.Width * 0.75F, e.ClipRectangle.Height );
+					SizeF textAreaSize = new SizeF( ( bandSize.Width - Parent.Padding.Left ), ( bandSize.Height - Parent.Padding.Vertical ) );
+					SizeF textSize     = e.Graphics.MeasureString( _message, Parent.Font, textAreaSize, stringFormat, out charsFitted, out linesFilled );
 
-					RectangleF rectangleF = new RectangleF( e.ClipRectangle.Location, sizeF );
+					RectangleF rectangleF = new RectangleF( e.ClipRectangle.Location, bandSize );
 					// Centres the measured text height vertically within the clip rectangle,
 					// offset by the top padding.
-					PointF pointF   = new PointF( Parent.Padding.Left, ( Parent.Padding.Top + ( ( e.ClipRectangle.Height - sizeF3.Height ) * 0.5F ) ) );
+					PointF pointF   = new PointF( Parent.Padding.Left, ( Parent.Padding.Top + ( ( e.ClipRectangle.Height - textSize.Height ) * 0.5F ) ) );
 					e.Graphics.FillRectangle( SystemBrushes.Highlight, rectangleF );
-					e.Graphics.DrawString( _message, Parent.Font, SystemBrushes.HighlightText, new RectangleF( pointF, sizeF2 ), stringFormat );
+					e.Graphics.DrawString( _message, Parent.Font, SystemBrushes.HighlightText, new RectangleF( pointF, textAreaSize ), stringFormat );
 				}
 			} // Draw
 
