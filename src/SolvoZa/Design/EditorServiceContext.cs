@@ -54,12 +54,12 @@ namespace SolvoZa.Design
 			PropertyDescriptor prop = TypeDescriptor.GetProperties(objectToChange)[propName];
 			EditorServiceContext context = new EditorServiceContext(designer, prop);
 			UITypeEditor editor = prop.GetEditor(typeof(UITypeEditor)) as UITypeEditor;
-			object tempValue = prop.GetValue(objectToChange);
-			object returnValue = editor.EditValue(context, context, tempValue);
+			object oldValue = prop.GetValue(objectToChange);
+			object returnValue = editor.EditValue(context, context, oldValue);
 
 			// A reference compare: the property is set only when the editor returns a different
 			// object.
-			if (returnValue != tempValue)
+			if (returnValue != oldValue)
 			{
 				try
 				{
