@@ -71,7 +71,7 @@ namespace SolvoZa
 		/// <summary>
 		/// Indicates if the selection is being synchronized from the PageControl to the PageListBox.
 		/// </summary>
-		private bool SelectedFromListBox;
+		private bool SynchronizingListBox;
 
 		protected override Size DefaultSize
 		{
@@ -159,7 +159,7 @@ namespace SolvoZa
 		protected override void OnSelectedPageChanged()
 		{
 			// prevent the PageListBox.OnSelectedIndexChanged from causing an infinite recursive loop
-			SelectedFromListBox = true;
+			SynchronizingListBox = true;
 			if (SelectedPage == null)
 			{
 				listBox.SelectedIndex = -1;
@@ -168,7 +168,7 @@ namespace SolvoZa
 			{
 				listBox.SelectedIndex = SelectedPage.Index;
 			}
-			SelectedFromListBox = false;
+			SynchronizingListBox = false;
 
 			base.OnSelectedPageChanged();
 		}
@@ -231,7 +231,7 @@ namespace SolvoZa
 				base.OnSelectedIndexChanged(e);
 				// Also ignores indexes beyond the page count while Items and Pages are briefly out
 				// of step.
-				if (!owner.SelectedFromListBox && owner.Pages.Count > SelectedIndex)
+				if (!owner.SynchronizingListBox && owner.Pages.Count > SelectedIndex)
 				{
 					// this will trigger the SelectedPage.Visible changing on the right page
 					owner.SelectedIndex = SelectedIndex;
