@@ -30,6 +30,6 @@ namespace SolvoZa
 		internal static extern bool GetClientRect(IntPtr hWnd, out Rectangle lpRect);
 
 		[DllImport("user32.dll")]
-		internal static extern bool ClientToScreen(IntPtr hWnd, ref Point lpRect);
+		internal static extern bool ClientToScreen(IntPtr hWnd, ref Point lpPoint);
 	}
 }
