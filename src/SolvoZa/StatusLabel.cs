@@ -217,8 +217,8 @@ namespace SolvoZa
 			// These match the DefaultValue attributes and the overridden default margin and
 			// padding, so the designer does not serialize them.
 			Spring            = true;
-			this.Margin       = new Padding( 0, 1, 0, 0 );
-			this.Padding      = new Padding( 20, 0, 0, 0 );
+			this.Margin       = DefaultMarginStatic;
+			this.Padding      = DefaultPaddingStatic;
 			ImageAlign        = ContentAlignment.MiddleLeft;
 			TextAlign         = ContentAlignment.MiddleLeft;
 			TextImageRelation = TextImageRelation.ImageBeforeText;
