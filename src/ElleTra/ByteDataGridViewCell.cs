@@ -1,6 +1,0 @@
-using System.Drawing.Design;
-using System.Windows.Forms;
-
-namespace ElleTra
-{
-}
