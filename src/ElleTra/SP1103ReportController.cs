@@ -5,7 +5,6 @@ using System.Windows.Forms.Design;
 using System.Xml.Serialization;
 using System.Drawing.Design;
 using System.Drawing.Imaging;
-using SolvoZa;
 using System.Reflection.Emit;
 using ElleTra;
 using System.Security.Cryptography;
