@@ -12,7 +12,7 @@ namespace ElleTra
     /// </summary>
     public class DiscreteBox : UserControl
     {
-        private IContainer components = (IContainer) null;
+        private IContainer components = null;
         private PictureBox pbState;
         private Label lName;
         private CheckState checkState;
@@ -64,12 +64,12 @@ namespace ElleTra
                 if (this.checkState == CheckState.Indeterminate)
                 {
                     this.lName.ForeColor = SystemColors.ControlDark;
-                    this.pbState.Image = (Image) Properties.Resources.discrete_na;
+                    this.pbState.Image = Properties.Resources.discrete_na;
                 }
                 else
                 {
                     this.lName.ForeColor = SystemColors.ControlText;
-                    this.pbState.Image = this.Checked ? (Image) Properties.Resources.discrete_active : (Image) Properties.Resources.discrete_normal;
+                    this.pbState.Image = this.Checked ? Properties.Resources.discrete_active : Properties.Resources.discrete_normal;
                 }
                 this.OnCheckStateChanged();
             }
@@ -108,8 +108,8 @@ namespace ElleTra
             this.number = 1;
             // The children cover the whole client area, so their clicks are forwarded because the
             // control's own OnClick would not fire for them.
-            this.lName.Click += (EventHandler) ((sender, e) =>this.ChangeState() );
-            this.pbState.Click += (EventHandler) ((sender, e) => this.ChangeState());
+            this.lName.Click += (sender, e) => this.ChangeState();
+            this.pbState.Click += (sender, e) => this.ChangeState();
             // Lets the UserControl receive focus so keyboard toggling and the focus rectangle
             // work.
             this.SetStyle(ControlStyles.Selectable, true);
@@ -189,7 +189,7 @@ namespace ElleTra
             // No subscribers means nothing to raise.
             if (this.CheckStateChanged == null)
                 return;
-            this.CheckStateChanged((object) this, EventArgs.Empty);
+            this.CheckStateChanged(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -220,7 +220,7 @@ namespace ElleTra
             this.lName.TextAlign = ContentAlignment.MiddleLeft;
             this.pbState.BackColor = Color.Transparent;
             this.pbState.Dock = DockStyle.Left;
-            this.pbState.Image = (Image) Properties.Resources.discrete_na;
+            this.pbState.Image = Properties.Resources.discrete_na;
             this.pbState.Location = new Point(3, 0);
             this.pbState.Name = "pbState";
             this.pbState.Size = new Size(16, 21);
@@ -230,8 +230,8 @@ namespace ElleTra
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.Transparent;
-            this.Controls.Add((Control) this.lName);
-            this.Controls.Add((Control) this.pbState);
+            this.Controls.Add(this.lName);
+            this.Controls.Add(this.pbState);
             this.Name = nameof (DiscreteBox);
             this.Padding = new Padding(3, 0, 0, 0);
             this.Size = new Size(49, 21);
