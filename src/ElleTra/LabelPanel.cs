@@ -149,7 +149,7 @@ namespace ElleTra
             }
 
             OriginalImage = buffer;
-            BackgroundImage = SolvoZa.CalsaLor.EnlargeBitmap((Bitmap)buffer, zoomFactor);
+            BackgroundImage = SolvoZa.CalsaLor.EnlargeBitmap(buffer, zoomFactor);
         }
 
         protected override void OnTextChanged(EventArgs e)

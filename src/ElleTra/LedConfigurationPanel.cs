@@ -237,7 +237,7 @@ namespace ElleTra
 
             UpdateListViewPriorities();
 
-            ControlManager.SetValue(nudRequestInterval, (decimal)configuration.RequestInterval);
+            ControlManager.SetValue(nudRequestInterval, configuration.RequestInterval);
 
             ControlManager.SetSelectedIndex(cmbDisplayMode, configuration.DisplayModeIndex);
             // Sub-modes depend on the selected main mode, so they are rebuilt between the two
@@ -245,12 +245,12 @@ namespace ElleTra
             UpdateAdditionalDisplayModes();
             ControlManager.SetSelectedIndex(cmbAdditionalDisplayMode, configuration.AdditionalDisplayModeIndex);
 
-            ControlManager.SetValue(trbBrightness, (int)configuration.Brightness, trbBrightness.Maximum);
+            ControlManager.SetValue(trbBrightness, configuration.Brightness, trbBrightness.Maximum);
 
             chbUseSleepMode.Checked = configuration.UseSleepMode;
             pSleepMode.Enabled = configuration.UseSleepMode;
-            ControlManager.SetValue(nudSleepModeDelay, (decimal)configuration.SleepModeDelay);
-            ControlManager.SetValue(trbSleepModeBrightness, (int)configuration.SleepModeBrightness);
+            ControlManager.SetValue(nudSleepModeDelay, configuration.SleepModeDelay);
+            ControlManager.SetValue(trbSleepModeBrightness, configuration.SleepModeBrightness);
 
             chbUsePriority.Checked = configuration.UsePriority;
             lvPriority.BackColor = configuration.UsePriority ? SystemColors.Window : SystemColors.Control;

@@ -771,7 +771,7 @@ namespace ElleTra
 
             if (keyDownHandler != null)
             {
-                keyDownHandler((Object)this, e);
+                keyDownHandler(this, e);
             }
         }
 	}
