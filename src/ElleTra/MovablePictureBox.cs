@@ -388,39 +388,39 @@ namespace ElleTra
         {
             for (int i = 0; i < bitmap.Width; i++)
             {
-                Color pixel_0 = System.Drawing.Color.Red;
-                Color pixel_1 = System.Drawing.Color.Red;
-                Color pixel_2 = System.Drawing.Color.Red;
+                Color leftPixel = System.Drawing.Color.Red;
+                Color centerPixel = System.Drawing.Color.Red;
+                Color rightPixel = System.Drawing.Color.Red;
 
                 // A missing neighbour at the left or right edge counts as passing that side. A
                 // one-pixel-wide bitmap passes the centre check without reading it, so it always
                 // yields (0, y).
-                bool check_0 = i == 0;
-                bool check_1 = bitmap.Width == 1;
-                bool check_2 = i == (bitmap.Width - 1);
+                bool leftMatches = i == 0;
+                bool centerMatches = bitmap.Width == 1;
+                bool rightMatches = i == (bitmap.Width - 1);
 
-                if (!check_0)
+                if (!leftMatches)
                 {
-                    pixel_0 = bitmap.GetPixel(i - 1, y);
+                    leftPixel = bitmap.GetPixel(i - 1, y);
 
-                    check_0 = ((pixel_0.R == 255) && (pixel_0.G == 255) && (pixel_0.B == 255)) || (pixel_0.A == 0);
+                    leftMatches = ((leftPixel.R == 255) && (leftPixel.G == 255) && (leftPixel.B == 255)) || (leftPixel.A == 0);
                 }
 
-                if (!check_1)
+                if (!centerMatches)
                 {
-                    pixel_1 = bitmap.GetPixel(i, y);
+                    centerPixel = bitmap.GetPixel(i, y);
 
-                    check_1 = (pixel_1.R == 0) && (pixel_1.G == 0) && (pixel_1.B == 0) && (pixel_1.A == 255);
+                    centerMatches = (centerPixel.R == 0) && (centerPixel.G == 0) && (centerPixel.B == 0) && (centerPixel.A == 255);
                 }
 
-                if (!check_2)
+                if (!rightMatches)
                 {
-                    pixel_2 = bitmap.GetPixel(i + 1, y);
+                    rightPixel = bitmap.GetPixel(i + 1, y);
 
-                    check_2 = ((pixel_2.R == 255) && (pixel_2.G == 255) && (pixel_2.B == 255)) || (pixel_2.A == 0);
+                    rightMatches = ((rightPixel.R == 255) && (rightPixel.G == 255) && (rightPixel.B == 255)) || (rightPixel.A == 0);
                 }
 
-                if (check_0 && check_1 && check_2)
+                if (leftMatches && centerMatches && rightMatches)
                 {
                     return new Point(i, y);
                 }
