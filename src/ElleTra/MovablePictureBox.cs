@@ -484,10 +484,10 @@ namespace ElleTra
 
             if (parent is MovablePictureBoxContainer)
             {
-                MovablePictureBoxContainer parent2 = parent as MovablePictureBoxContainer;
+                MovablePictureBoxContainer container = parent as MovablePictureBoxContainer;
                 bool sameParent = parent.Equals(Parent);
         
-                if (parent2.Items.Count == 0)
+                if (container.Items.Count == 0)
                 {
                     return true;
                 }
@@ -495,7 +495,7 @@ namespace ElleTra
 			    bool found = false;
 			    Rectangle bounds = new Rectangle(correctDestination, Size);
 
-                foreach (MovablePictureBox item in parent2.Items)
+                foreach (MovablePictureBox item in container.Items)
                 {
                     // When checking within the current parent, selected items are skipped because
                     // they move together with this one. This one is itself selected while it is
@@ -505,9 +505,9 @@ namespace ElleTra
 
                     // In single-item-per-row mode, any vertical overlap with another item's row
                     // blocks the move, whatever the X position.
-                    if (parent2.OnlyOneItemPerRow)
+                    if (container.OnlyOneItemPerRow)
                     {
-                        found |= bounds.IntersectsWith(new Rectangle(0, item.Location.Y, parent2.Width, item.Height));
+                        found |= bounds.IntersectsWith(new Rectangle(0, item.Location.Y, container.Width, item.Height));
                     }
                     else
                     {
@@ -693,7 +693,7 @@ namespace ElleTra
 				Rectangle displayRect = DisplayRectangle;
                 // Width and height are reduced by 1 because DrawRectangle includes the right and
                 // bottom edges. Without this, the frame would fall outside the control.
-                Rectangle displayRect2 = new Rectangle(displayRect.Left, DisplayRectangle.Top, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
+                Rectangle frameRect = new Rectangle(displayRect.Left, DisplayRectangle.Top, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
 
                 switch (selectionStyle)
                 {
@@ -701,7 +701,7 @@ namespace ElleTra
 
                         using (Pen pen = SelectionPen)
                         {
-                            pe.Graphics.DrawRectangle(pen, displayRect2);
+                            pe.Graphics.DrawRectangle(pen, frameRect);
                         }
 
                         break;
@@ -710,12 +710,12 @@ namespace ElleTra
 
                         using (Pen pen = SystemSelectionPen)
                         {
-                            pe.Graphics.DrawRectangle(pen, displayRect2);
+                            pe.Graphics.DrawRectangle(pen, frameRect);
                         }
 
                         using (Brush brush = SystemSelectionBrush)
                         {
-                            pe.Graphics.FillRectangle(brush, displayRect2);
+                            pe.Graphics.FillRectangle(brush, frameRect);
                         }
 
                         break;
