@@ -122,22 +122,22 @@ namespace ElleTra
 		public event EventHandler<DeviceActionEventArgs> DeviceAction
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dc += value; }
+			add { deviceActionHandler += value; }
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dc -= value; }
+			remove { deviceActionHandler -= value; }
 		}
-		private EventHandler<DeviceActionEventArgs> dc;
+		private EventHandler<DeviceActionEventArgs> deviceActionHandler;
 
 		public event ErrorEventHandler PortException
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dd += value; }
+			add { portExceptionHandler += value; }
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dd -= value; }
+			remove { portExceptionHandler -= value; }
 		}
-		private ErrorEventHandler dd;
+		private ErrorEventHandler portExceptionHandler;
 
 
 		#region Методы
@@ -316,8 +316,8 @@ namespace ElleTra
 		/// <param name="type"></param>
 		protected virtual void OnDeviceAction(DeviceActionType type)
 		{
-			if (dc != null)
-				dc(this, new DeviceActionEventArgs(type));
+			if (deviceActionHandler != null)
+				deviceActionHandler(this, new DeviceActionEventArgs(type));
 		}
 
 		/// <summary>
@@ -326,8 +326,8 @@ namespace ElleTra
 		/// <param name="e"></param>
 		protected virtual void OnPortException(ErrorEventArgs e)
 		{
-			if (dd != null)
-				dd(this, e);
+			if (portExceptionHandler != null)
+				portExceptionHandler(this, e);
 		}
 
 		/// <summary>
