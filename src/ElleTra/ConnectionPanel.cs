@@ -292,19 +292,19 @@ namespace ElleTra
 		{
 			base.OnPaint(e);
 			// Alpha 53 gives a faint gradient; alpha 127 gives a stronger bottom line.
-			var col1 = Color.FromArgb(53, SystemColors.ControlDark);
-			var col2 = Color.FromArgb(127, SystemColors.ControlDark);
+			var gradientColor = Color.FromArgb(53, SystemColors.ControlDark);
+			var lineColor = Color.FromArgb(127, SystemColors.ControlDark);
 
 			var rect = new Rectangle(0, 0, Width, Height - 1);
 			// The gradient spans the whole control while only the clip area is filled, so partial
 			// repaints match.
-			using (var brGradient = new LinearGradientBrush(rect, BackColor, col1, LinearGradientMode.Vertical))
+			using (var brGradient = new LinearGradientBrush(rect, BackColor, gradientColor, LinearGradientMode.Vertical))
 			{
 				rect.Intersect(e.ClipRectangle);
 				e.Graphics.FillRectangle(brGradient, rect);
 			}
 
-			using (var p = new Pen(col2))
+			using (var p = new Pen(lineColor))
 			{
 				e.Graphics.DrawLine(p, new Point(0, ClientRectangle.Bottom - 1), new Point(Width, ClientRectangle.Bottom - 1));
 			}
