@@ -661,8 +661,8 @@ namespace ElleTra
                     // The object's height is split evenly among its labels, and each label is
                     // centred in its slot. The same formula is used when the element is first
                     // added.
-                    int labelY = pictureBox.Height / pictureBox.LabelControls.Length;
-                    Point location = new Point(0, pictureBox.Top + labelY * l + (labelY - label.Height) / 2);
+                    int labelInterval = pictureBox.Height / pictureBox.LabelControls.Length;
+                    Point location = new Point(0, pictureBox.Top + labelInterval * l + (labelInterval - label.Height) / 2);
                     // Dividing and then multiplying by 2 drops an odd Y to the even value below
                     // it, for example 37 becomes 36. This keeps labels on the 2-px grid of the
                     // zoomed canvas.
@@ -845,8 +845,8 @@ namespace ElleTra
 
             // The caption image is built at half the strip size to undo the zoom of 2, for example
             // 37 x 128 for a 74 x 256 strip. Each label's Y is halved to match.
-            Bitmap lg = new Bitmap(pLabels.Width / 2, pLabels.Height / 2);
-            using (Graphics g = Graphics.FromImage(lg))
+            Bitmap captionImage = new Bitmap(pLabels.Width / 2, pLabels.Height / 2);
+            using (Graphics g = Graphics.FromImage(captionImage))
             {
                 foreach (MovablePictureBox p in pDraw.Controls)
                 {
@@ -861,7 +861,7 @@ namespace ElleTra
             }
             // The rendered caption image is always the first entry. The placed objects follow it
             // in canvas child order.
-            returns.Add(MimicObject.Create(lg));
+            returns.Add(MimicObject.Create(captionImage));
 
             foreach (MovablePictureBox picture in pDraw.Controls)
             {
