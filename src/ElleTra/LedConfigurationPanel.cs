@@ -487,10 +487,10 @@ namespace ElleTra
 
             // The list item itself is removed and reinserted (Mono draws no sub-item text for a
             // reinserted clone), and returned so callers can reselect it.
-            ListViewItem newItem = lvPriority.Items[fromIndex];
+            ListViewItem movedItem = lvPriority.Items[fromIndex];
             lvPriority.Items.RemoveAt(fromIndex);
-            lvPriority.Items.Insert(toIndex, newItem);
-            return newItem;
+            lvPriority.Items.Insert(toIndex, movedItem);
+            return movedItem;
         }
 
         /// <summary>
