@@ -53,10 +53,10 @@ namespace ElleTra
                 switch (model)
                 {
                     case IED.IndicatorModel.Mimic:
-                        maxLength = 19;
+                        maxLength = IED.MimicEnipDecription.MaximumTextLength;
                         break;
                     case IED.IndicatorModel.Touch:
-                        maxLength = 32;
+                        maxLength = IED.TouchEnipDecription.MaximumTextLength;
                         break;
                     default:
                         maxLength = 32;
@@ -306,7 +306,7 @@ namespace ElleTra
             // LED-to-LED shortcut does not apply here, and the caption cap is set as that setter
             // sets it.
             model = version.Model;
-            maxLength = model == IED.IndicatorModel.Mimic ? 19 : 32;
+            maxLength = model == IED.IndicatorModel.Mimic ? IED.MimicEnipDecription.MaximumTextLength : 32;
             versionNumber = version.Number;
             Initialize();
         }
