@@ -122,22 +122,22 @@ namespace ElleTra
 		public event EventHandler<DeviceActionEventArgs> DeviceAction
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dc += value; }
+			add { deviceActionHandler += value; }
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dc -= value; }
+			remove { deviceActionHandler -= value; }
 		}
-		private EventHandler<DeviceActionEventArgs> dc;
+		private EventHandler<DeviceActionEventArgs> deviceActionHandler;
 
 		public event ErrorEventHandler PortException
 		{
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			add { dd += value; }
+			add { portExceptionHandler += value; }
 
 			[MethodImpl(MethodImplOptions.Synchronized)]
-			remove { dd -= value; }
+			remove { portExceptionHandler -= value; }
 		}
-		private ErrorEventHandler dd;
+		private ErrorEventHandler portExceptionHandler;
 
 
 		#region Методы
@@ -292,19 +292,19 @@ namespace ElleTra
 		{
 			base.OnPaint(e);
 			// Alpha 53 gives a faint gradient; alpha 127 gives a stronger bottom line.
-			var col1 = Color.FromArgb(53, SystemColors.ControlDark);
-			var col2 = Color.FromArgb(127, SystemColors.ControlDark);
+			var gradientColor = Color.FromArgb(53, SystemColors.ControlDark);
+			var lineColor = Color.FromArgb(127, SystemColors.ControlDark);
 
 			var rect = new Rectangle(0, 0, Width, Height - 1);
 			// The gradient spans the whole control while only the clip area is filled, so partial
 			// repaints match.
-			using (var brGradient = new LinearGradientBrush(rect, BackColor, col1, LinearGradientMode.Vertical))
+			using (var brGradient = new LinearGradientBrush(rect, BackColor, gradientColor, LinearGradientMode.Vertical))
 			{
 				rect.Intersect(e.ClipRectangle);
 				e.Graphics.FillRectangle(brGradient, rect);
 			}
 
-			using (var p = new Pen(col2))
+			using (var p = new Pen(lineColor))
 			{
 				e.Graphics.DrawLine(p, new Point(0, ClientRectangle.Bottom - 1), new Point(Width, ClientRectangle.Bottom - 1));
 			}
@@ -316,8 +316,8 @@ namespace ElleTra
 		/// <param name="type"></param>
 		protected virtual void OnDeviceAction(DeviceActionType type)
 		{
-			if (dc != null)
-				dc(this, new DeviceActionEventArgs(type));
+			if (deviceActionHandler != null)
+				deviceActionHandler(this, new DeviceActionEventArgs(type));
 		}
 
 		/// <summary>
@@ -326,8 +326,8 @@ namespace ElleTra
 		/// <param name="e"></param>
 		protected virtual void OnPortException(ErrorEventArgs e)
 		{
-			if (dd != null)
-				dd(this, e);
+			if (portExceptionHandler != null)
+				portExceptionHandler(this, e);
 		}
 
 		/// <summary>

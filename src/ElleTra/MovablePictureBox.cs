@@ -388,39 +388,39 @@ namespace ElleTra
         {
             for (int i = 0; i < bitmap.Width; i++)
             {
-                Color pixel_0 = System.Drawing.Color.Red;
-                Color pixel_1 = System.Drawing.Color.Red;
-                Color pixel_2 = System.Drawing.Color.Red;
+                Color leftPixel = System.Drawing.Color.Red;
+                Color centerPixel = System.Drawing.Color.Red;
+                Color rightPixel = System.Drawing.Color.Red;
 
                 // A missing neighbour at the left or right edge counts as passing that side. A
                 // one-pixel-wide bitmap passes the centre check without reading it, so it always
                 // yields (0, y).
-                bool check_0 = i == 0;
-                bool check_1 = bitmap.Width == 1;
-                bool check_2 = i == (bitmap.Width - 1);
+                bool leftMatches = i == 0;
+                bool centerMatches = bitmap.Width == 1;
+                bool rightMatches = i == (bitmap.Width - 1);
 
-                if (!check_0)
+                if (!leftMatches)
                 {
-                    pixel_0 = bitmap.GetPixel(i - 1, y);
+                    leftPixel = bitmap.GetPixel(i - 1, y);
 
-                    check_0 = ((pixel_0.R == 255) && (pixel_0.G == 255) && (pixel_0.B == 255)) || (pixel_0.A == 0);
+                    leftMatches = ((leftPixel.R == 255) && (leftPixel.G == 255) && (leftPixel.B == 255)) || (leftPixel.A == 0);
                 }
 
-                if (!check_1)
+                if (!centerMatches)
                 {
-                    pixel_1 = bitmap.GetPixel(i, y);
+                    centerPixel = bitmap.GetPixel(i, y);
 
-                    check_1 = (pixel_1.R == 0) && (pixel_1.G == 0) && (pixel_1.B == 0) && (pixel_1.A == 255);
+                    centerMatches = (centerPixel.R == 0) && (centerPixel.G == 0) && (centerPixel.B == 0) && (centerPixel.A == 255);
                 }
 
-                if (!check_2)
+                if (!rightMatches)
                 {
-                    pixel_2 = bitmap.GetPixel(i + 1, y);
+                    rightPixel = bitmap.GetPixel(i + 1, y);
 
-                    check_2 = ((pixel_2.R == 255) && (pixel_2.G == 255) && (pixel_2.B == 255)) || (pixel_2.A == 0);
+                    rightMatches = ((rightPixel.R == 255) && (rightPixel.G == 255) && (rightPixel.B == 255)) || (rightPixel.A == 0);
                 }
 
-                if (check_0 && check_1 && check_2)
+                if (leftMatches && centerMatches && rightMatches)
                 {
                     return new Point(i, y);
                 }
@@ -484,10 +484,10 @@ namespace ElleTra
 
             if (parent is MovablePictureBoxContainer)
             {
-                MovablePictureBoxContainer parent2 = parent as MovablePictureBoxContainer;
+                MovablePictureBoxContainer container = parent as MovablePictureBoxContainer;
                 bool sameParent = parent.Equals(Parent);
         
-                if (parent2.Items.Count == 0)
+                if (container.Items.Count == 0)
                 {
                     return true;
                 }
@@ -495,7 +495,7 @@ namespace ElleTra
 			    bool found = false;
 			    Rectangle bounds = new Rectangle(correctDestination, Size);
 
-                foreach (MovablePictureBox item in parent2.Items)
+                foreach (MovablePictureBox item in container.Items)
                 {
                     // When checking within the current parent, selected items are skipped because
                     // they move together with this one. This one is itself selected while it is
@@ -505,9 +505,9 @@ namespace ElleTra
 
                     // In single-item-per-row mode, any vertical overlap with another item's row
                     // blocks the move, whatever the X position.
-                    if (parent2.OnlyOneItemPerRow)
+                    if (container.OnlyOneItemPerRow)
                     {
-                        found |= bounds.IntersectsWith(new Rectangle(0, item.Location.Y, parent2.Width, item.Height));
+                        found |= bounds.IntersectsWith(new Rectangle(0, item.Location.Y, container.Width, item.Height));
                     }
                     else
                     {
@@ -693,7 +693,7 @@ namespace ElleTra
 				Rectangle displayRect = DisplayRectangle;
                 // Width and height are reduced by 1 because DrawRectangle includes the right and
                 // bottom edges. Without this, the frame would fall outside the control.
-                Rectangle displayRect2 = new Rectangle(displayRect.Left, DisplayRectangle.Top, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
+                Rectangle frameRect = new Rectangle(displayRect.Left, DisplayRectangle.Top, DisplayRectangle.Width - 1, DisplayRectangle.Height - 1);
 
                 switch (selectionStyle)
                 {
@@ -701,7 +701,7 @@ namespace ElleTra
 
                         using (Pen pen = SelectionPen)
                         {
-                            pe.Graphics.DrawRectangle(pen, displayRect2);
+                            pe.Graphics.DrawRectangle(pen, frameRect);
                         }
 
                         break;
@@ -710,12 +710,12 @@ namespace ElleTra
 
                         using (Pen pen = SystemSelectionPen)
                         {
-                            pe.Graphics.DrawRectangle(pen, displayRect2);
+                            pe.Graphics.DrawRectangle(pen, frameRect);
                         }
 
                         using (Brush brush = SystemSelectionBrush)
                         {
-                            pe.Graphics.FillRectangle(brush, displayRect2);
+                            pe.Graphics.FillRectangle(brush, frameRect);
                         }
 
                         break;
@@ -771,7 +771,7 @@ namespace ElleTra
 
             if (keyDownHandler != null)
             {
-                keyDownHandler((Object)this, e);
+                keyDownHandler(this, e);
             }
         }
 	}
